@@ -6,6 +6,7 @@ using UnityEngine;
 using XNode;
 using SolriDor.GameFrameworks;
 
+namespace GameData{
 /// <summary>
 /// Base for one data table asset. Instances are cached per type and per data group in dataDict,
 /// with "Default" as the fallback group.
@@ -256,4 +257,5 @@ public class BaseDataClass : SerializedScriptableObject
     }
 
     #endregion
+}
 }

@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 
+namespace GameData{
 /// <summary>
 /// Base for one row of a data table; Uid and UName identify the row.
 /// </summary>
@@ -36,4 +37,10 @@ public class BaseDataStorageClass : ICloneable
     {
         return null;
     }
+
+    protected static K GetGameData<K>() where K : BaseDataClass
+    {
+        return BaseDataClass.GetGameData<K>();
+    }
+}
 }

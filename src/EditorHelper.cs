@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using GameData;
 using GamePlugins.InspectorEnhance;
 #if UNITY_EDITOR
 using UnityEditor;

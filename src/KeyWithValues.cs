@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System;
 using UnityEngine;
+using GameData;
 
 /// <summary>
 /// Text form "key|v1|v2..." for example "攻击|10|2.5" gives key "攻击", dValues [10, 2.5] and values

@@ -27,9 +27,9 @@ namespace GameData
         [LabelText("映射，每条格式是 结果|映射下限值|映射上限值")]
         [JsonProperty("mappings")]
         public KeyWithValues[] Mappings;
-        public override global::BaseDataClass GetCurrentData()
+        public override BaseDataClass GetCurrentData()
         {
-            return global::BaseDataClass.GetGameData<IntStrMappingDataScriptObject>();
+            return BaseDataClass.GetGameData<IntStrMappingDataScriptObject>();
         }
 
         /// <summary>

@@ -69,9 +69,9 @@ namespace GameData
         public List<string> FavTags;
         [LabelText("能否批量使用（仅限消耗品）")][JsonProperty("canBulkUse")]
         public bool CanBulkUse;
-        public override global::BaseDataClass GetCurrentData()
+        public override BaseDataClass GetCurrentData()
         {
-            return global::BaseDataClass.GetGameData<ItemDataScriptObject>();
+            return BaseDataClass.GetGameData<ItemDataScriptObject>();
         }
         /// <summary>
         /// Any exception from the sprite load is swallowed, and a missing icon falls back to

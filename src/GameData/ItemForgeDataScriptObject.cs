@@ -20,9 +20,9 @@ namespace GameData
         [LabelText("额外属性")]
         [JsonProperty("bonusExt")]
         public KeyWithValues[] BonusExt;
-        public override global::BaseDataClass GetCurrentData()
+        public override BaseDataClass GetCurrentData()
         {
-            return global::BaseDataClass.GetGameData<ItemForgeDataScriptObject>();
+            return BaseDataClass.GetGameData<ItemForgeDataScriptObject>();
         }
     }
 

@@ -23,9 +23,9 @@ namespace GameData
         [LabelText("浮动属性")]
         [JsonProperty("bonusExt")]
         public KeyWithValues BonusExt;
-        public override global::BaseDataClass GetCurrentData()
+        public override BaseDataClass GetCurrentData()
         {
-            return global::BaseDataClass.GetGameData<ItemForgeEffectDataScriptObject>();
+            return BaseDataClass.GetGameData<ItemForgeEffectDataScriptObject>();
         }
     }
 

@@ -19,9 +19,9 @@ namespace GameData
     {
         [LabelText("对应地图ID")][JsonProperty("mapid")]
         public string Mapid;
-        public override global::BaseDataClass GetCurrentData()
+        public override BaseDataClass GetCurrentData()
         {
-            return global::BaseDataClass.GetGameData<ItemMapDataScriptObject>();
+            return BaseDataClass.GetGameData<ItemMapDataScriptObject>();
         }
     }
 
