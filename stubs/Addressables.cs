@@ -125,3 +125,15 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
     }
 }
+
+namespace UnityEditor
+{
+    // Stand-in for the editor's asset database: assets are looked up in the Addressables catalog.
+    public static class AssetDatabase
+    {
+        public static T LoadAssetAtPath<T>(string assetPath) where T : UnityEngine.Object
+        {
+            return UnityEngine.AddressableAssets.Addressables.LoadAssetAsync<T>(assetPath).Result;
+        }
+    }
+}

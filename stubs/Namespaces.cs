@@ -10,7 +10,6 @@ namespace ModTools { internal static class UnusedNamespace { } }
 namespace GameConfigs { internal static class UnusedNamespace { } }
 namespace GamePlugins { internal static class UnusedNamespace { } }
 namespace GamePlugins.Core.ObjectPool { internal static class UnusedNamespace { } }
-namespace XNode { internal static class UnusedNamespace { } }
 namespace GamePlugins.DataEnhance { internal static class UnusedNamespace { } }
 namespace GamePlugins.CsvLocaExt { internal static class UnusedNamespace { } }
 namespace GamePlugins.Addressable { internal static class UnusedNamespace { } }

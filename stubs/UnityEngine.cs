@@ -218,6 +218,7 @@ namespace UnityEngine
     {
         public static int Min(int a, int b) => a < b ? a : b;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
+        public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
     }
 
     [Serializable]
@@ -255,6 +256,10 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+        public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+        public override bool Equals(object other) => other is Vector2 v && this == v;
+        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
     }
 
     [Serializable]
@@ -348,11 +353,5 @@ namespace UnityEngine.Events
 namespace UnityEngine.Serialization
 {
     // Imported by the library without a type from it in use.
-    internal static class UnusedNamespace { }
-}
-
-namespace UnityEditor
-{
-    // Imported by the library; only AssetDatabase is called (see Addressables.cs).
     internal static class UnusedNamespace { }
 }

@@ -19,6 +19,14 @@ namespace GameData
 		{
 			return  BaseDataClass.GetGameData<CharacterPoolDataScriptObject>();
 		}
+		public static CharacterPoolData GetPool(int id)
+		{
+			return BaseDataClass.GetGameData<CharacterPoolDataScriptObject>()?.GetData(id);
+		}
+		[LabelText("出生城市，多个英逗分隔")]
+		[JsonProperty("birthCity")]
+		public string birthCity;
+		public string IDName => UName;
 		[LabelText("陌生时姓名")]
 		[JsonProperty("nameAsStranger")]
 		public string NameAsStranger;

@@ -968,5 +968,9 @@ namespace GameData
         {
             return GetGameData<SicBoConfigScriptObject>();
         }
+        public static SicBoConfig GetConfig(string name)
+        {
+            return BaseDataClass.GetGameData<SicBoConfigScriptObject>()?.GetData(name);
+        }
     }
 }

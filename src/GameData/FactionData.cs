@@ -77,10 +77,20 @@ namespace GameData{
 		///</summary>
 		[LabelText("启用方针")]
 		[JsonProperty("EnablePlan")]	public bool EnablePlan;
+		///<summary>
+		///相关城市，多个英逗分隔
+		///</summary>
+		[LabelText("相关城市，多个英逗分隔")]
+		[JsonProperty("relatedCity")]	public string RelatedCity;
+		public string IDName => UName;
 		public override BaseDataClass GetCurrentData()
 		{
 			return BaseDataClass.GetGameData<FactionDataScriptObject>();
 
+		}
+		public static FactionData GetFactionData(int id)
+		{
+			return BaseDataClass.GetGameData<FactionDataScriptObject>()?.GetData(id);
 		}
 	}
 	/// <summary>

@@ -183,6 +183,7 @@ namespace SolriDor
     [Flags]
     public enum InstallDLC
     {
+        None = 0,
         DLC1 = 1 << 1,
         DLC2 = 1 << 2,
         DLC3 = 1 << 3,

@@ -1,6 +1,7 @@
 using GamePlugins.InspectorEnhance;
 using System;
 using UnityEngine;
+using GameData;
 
 namespace SolriDor.StateMachine
 {

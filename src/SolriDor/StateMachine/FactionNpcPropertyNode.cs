@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GamePlugins.InspectorEnhance;
+using UnityEngine;
 
 namespace SolriDor.StateMachine
 {

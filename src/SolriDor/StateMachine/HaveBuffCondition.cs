@@ -4,6 +4,7 @@ using MapObject;
 using UnityEngine;
 using XNode;
 using Object = UnityEngine.Object;
+using GameData;
 
 namespace SolriDor.StateMachine
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using XNode;
 using SaveData;
 using GamePlugins.InspectorEnhance;
+using GameData;
 
 namespace SolriDor.StateMachine
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using XNode;
 using GamePlugins.InspectorEnhance;
 using SaveData;
+using GameData;
 
 namespace SolriDor.StateMachine
 {
