@@ -1,4 +1,5 @@
-// The game's part: loads the data tables in a folder, applies mod patches and prints the rows.
+// The game's part: loads the data tables in a folder, applies mod patches and prints the rows,
+// then builds a story graph and plays it through the hooks the game sets.
 // Usage: Example DATA_FOLDER [PATCH.json ...]
 using System;
 using System.Collections;
@@ -7,7 +8,9 @@ using System.IO;
 using System.Linq;
 using GameData;
 using Newtonsoft.Json;
+using SolriDor.StateMachine;
 using UnityEngine;
+using XNode;
 
 var dataFolder = args.Length > 0 ? args[0] : "data";
 
@@ -55,4 +58,63 @@ foreach (var (group, table) in tables)
     var rows = (IDictionary)table.GetType().GetField("data").GetValue(table);
     foreach (BaseDataStorageClass row in rows.Values)
         Console.WriteLine($"  {row.Uid} {row.UName}");
+}
+
+// A story graph: head, open and start nodes, a condition on the start node, two events and a result.
+var story = ScriptableObject.CreateInstance<StoryGraph>();
+story.name = "铁匠的委托";
+var head = story.AddNode<StoryHeadInfoNode>();
+var open = story.AddNode<StoryOpenNode>();
+var start = story.AddNode<StoryStartPlayNode>();
+var dlc = story.AddNode<HaveDlcCondition>();
+var mark = story.AddNode<WriteStringNode>();
+mark.Tag = "见过铁匠";
+var fight = story.AddNode<FightNode>();
+var result = story.AddNode<ChangeHpNode>();
+result.Num = -10;
+head.GetPort("startPort").Connect(open.GetPort("enter"));
+open.GetPort("next").Connect(start.GetPort("enter"));
+dlc.GetPort("state").Connect(start.GetPort("conditionPort"));
+start.GetPort("playPort").Connect(mark.GetPort("InPort"));
+mark.GetPort("OutPort").Connect(fight.GetPort("InPort"));
+fight.GetPort("WinPort").Connect(result.GetPort("InPort"));
+story.ClearData();
+
+HaveDlcCondition.CheckAllConnectNodeAction = condition => { Console.WriteLine($"  condition {condition.name}: true"); return true; };
+StoryStartPlayNode.OnActiveAction = node => Console.WriteLine($"  {node.name}");
+HappenBaseNode.BaseOnActiveAction = node => { Console.WriteLine($"  event {node.name}"); return node; };
+WriteStringNode.OnActiveAction = node => Console.WriteLine($"    tag {node.Tag}");
+FightNode.OnActiveAction = node => Console.WriteLine("    the player wins");
+ChangeHpNode.OnResultAction = node => Console.WriteLine($"  result {node.name}: {node.Num}");
+ContinueNode.BaseContinueAction = (node, port) =>
+{
+    Console.WriteLine($"    {node.name} -> {port}");
+    foreach (var next in node.GetOutputPort(port).GetConnections())
+        Play(next.node);
+};
+
+Console.WriteLine($"story {story.name}");
+if (start.GetInputPort("conditionPort").GetConnections().TrueForAll(port => ((ConditionNode)port.node).CheckAllConnectNode(NodePort.IO.Input)))
+{
+    start.OnActive();
+    foreach (var next in start.GetOutputPort("playPort").GetConnections())
+        Play(next.node);
+}
+
+void Play(Node node)
+{
+    switch (node)
+    {
+        case ResultBaseNode result:
+            result.OnResult();
+            result.RecordPrize();
+            break;
+        case FightNode fight:
+            fight.OnActive();
+            fight.Continue(nameof(FightNode.WinPort));
+            break;
+        case HappenBaseNode happen:
+            happen.OnActive();
+            break;
+    }
 }
