@@ -267,7 +267,7 @@ namespace SolriDor.GameFrameworks
         }
 
         /// <summary>
-        /// A cache hit calls back synchronously; otherwise the callback runs on completion, with
+        /// A cache or mods hit calls back synchronously; otherwise the callback runs on completion, with
         /// null if loading failed.
         /// </summary>
         public void GetSpriteAsync(string fileName, System.Action<Sprite> callback = null)
@@ -283,6 +283,13 @@ namespace SolriDor.GameFrameworks
                     }
                     return;
                 }
+            }
+            Sprite modSprite = EditorHelper.LoadGameAssetFromMods<Sprite>(fileName);
+            if (modSprite != null)
+            {
+                m_dicSprite[fileName] = modSprite;
+                callback?.Invoke(modSprite);
+                return;
             }
             AsyncOperationHandle<Sprite> handle = Addressables.LoadAssetAsync<Sprite>(fileName);
             handle.Completed += (handle) =>
@@ -395,6 +402,13 @@ namespace SolriDor.GameFrameworks
                     }
                     return;
                 }
+            }
+            var modAsset = EditorHelper.LoadGameAssetFromMods<UnityEngine.Object>(path);
+            if (modAsset != null)
+            {
+                m_dicAssets[path] = modAsset;
+                callback?.Invoke(modAsset);
+                return;
             }
             AsyncOperationHandle<UnityEngine.Object> handle = Addressables.LoadAssetAsync<UnityEngine.Object>(path);
             handle.Completed += (load) =>
