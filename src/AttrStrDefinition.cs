@@ -322,6 +322,7 @@ static public class CharacterPropStr
         result.Add(CharacterPropStr.ability_Craft_Combine);
         result.Add(CharacterPropStr.ability_Craft_Food);
         result.Add(CharacterPropStr.ability_Craft_Elixir);
+        result.Add(CharacterPropStr.ability_Craft_Prop);
 
         result.Add(CharacterPropStr.ability_Identify_Antique);
         result.Add(CharacterPropStr.ability_Identify_Prop);

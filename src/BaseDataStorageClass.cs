@@ -29,8 +29,10 @@ public class BaseDataStorageClass : ICloneable
     public virtual void Patch(string patchData)
     {
         // Overwrites only the fields present in the JSON and leaves the others as they are, using
-        // the same converters as full loads so compact string formats parse.
-        JsonConvert.PopulateObject(patchData, this, BaseDataClass.GetJsonSerializerSettings());
+        // the same converters as full loads so compact string formats parse. Lists and arrays in
+        // the JSON replace the old ones, since a patch carries the row's whole JSON.
+        var settings = new JsonSerializerSettings { Converters = BaseDataClass.GetJsonSerializerSettings().Converters, ObjectCreationHandling = ObjectCreationHandling.Replace };
+        JsonConvert.PopulateObject(patchData, this, settings);
     }
 
     public virtual BaseDataClass GetCurrentData()

@@ -84,9 +84,7 @@ public class KeyWithValues
         for (int i = 0; i < this.dValues.Count; i++)
         {
             this.dValues[i] *= mul;
-            // Scales the int copy from its own previous value, so the two lists can drift: 2.5
-            // stored as 2, multiplied by 2, gives 5 in dValues but 4 in values.
-            this.values[i] = (int)((decimal)this.values[i] *mul);
+            this.values[i] = (int)this.dValues[i];
         }
     }
 }
@@ -105,9 +103,7 @@ public class KeyWithValuesConverter : JsonConverter
         string sValue = KeyWithValues.key;
         foreach (var val in KeyWithValues.dValues)
         {
-            // Writes only the integer part of each value, so 2.5 is saved as 2 and fractions are
-            // lost on round trip.
-            sValue += "|" + ((int)val).ToString();
+            sValue += "|" + val.ToString();
         }
 
         writer.WriteValue(sValue);
@@ -324,13 +320,11 @@ public class TeaceringDataConverter : JsonConverter
         sValue += "|";
         if (keyWithValu.isAdd)
         {
-            // The writer puts the operator before value and never writes keduNum, while the reader
-            // expects value before the operator, so the output does not read back the same.
-            sValue += ">" + keyWithValu.value;
+            sValue += keyWithValu.value + ">" + keyWithValu.keduNum;
         }
         else
         {
-            sValue += "<" + keyWithValu.value;
+            sValue += keyWithValu.value + "<" + keyWithValu.keduNum;
         }
 
         writer.WriteValue(sValue);
@@ -489,9 +483,9 @@ public class MultiDataRef<T, K> where T : BaseDataStorageClass where K : BaseDat
 
     public void SetRefName(string str)
     {
-        // Splits on commas with no trimming; SetRefName does not reset cachedData, while
-        // ClearRefName does.
+        // Splits on commas with no trimming; the rows cached for the old names are dropped.
         refNames = new List<string>(str.Split(','));
+        cachedData = null;
     }
 
     public void AddRefName(string str)

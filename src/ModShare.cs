@@ -98,11 +98,11 @@ public static class GameDllUtils
         
     /// <summary>
     /// Indexes past the end clamp to the last element, e.g. length 3 and index 5 give array[2]. A
-    /// negative index is not clamped and throws. On false, value is left unchanged.
+    /// negative index gives false. On false, value is left unchanged.
     /// </summary>
     public static bool TryGetValueAtIndex<T>(this T[] array, int index, ref T value)
     {
-        if(array == null || array.Length == 0)
+        if(array == null || array.Length == 0 || index < 0)
             return false;
         else
         {

@@ -148,6 +148,9 @@ namespace ModShare.Tests
             Assert.Equal(new[] { -11, -4 }, attack.values);
             attack.Multiply(-0.5m);
             Assert.Equal(new[] { 5.5m, 2m }, attack.dValues);
+            var half = new KeyWithValues("攻击|2.5");
+            half.Multiply(2);
+            Assert.Equal(5, half.values[0]);
             var copy = new KeyWithValues(attack);
             copy.values.Add(1);
             Assert.Equal(2, attack.values.Count);
@@ -157,12 +160,15 @@ namespace ModShare.Tests
             Assert.Equal(new[] { 5.5m, 2m }, other.dValues);
 
             Assert.Contains(CharacterPropStr.ability_Gathering_Fish, CharacterPropStr.GetAllAbilityStrs());
+            Assert.Contains(CharacterPropStr.ability_Craft_Prop, CharacterPropStr.GetAllAbilityStrs());
             Assert.Equal(5, CharacterPropStr.GetAllZzProps().Count);
             Assert.True("仁德".IsPropMoral());
             Assert.False("体质".IsPropMoral());
             int value = -1;
             Assert.False(new int[0].TryGetValueAtIndex(0, ref value));
             Assert.True(new[] { 1, 2, 3 }.TryGetValueAtIndex(5, ref value));
+            Assert.Equal(3, value);
+            Assert.False(new[] { 1, 2, 3 }.TryGetValueAtIndex(-1, ref value));
             Assert.Equal(3, value);
 
             var paths = ScriptableObject.CreateInstance<MapNpcPathData>();

@@ -100,6 +100,10 @@ namespace ModShare.Tests
             Assert.Same(items.GetData(3), items.GetData("解毒丹"));
             Assert.Equal(3, items.ItemData.Length);
 
+            // A patch carries the row's whole JSON: lists are replaced, not appended to.
+            items.GetData(1).Patch(@"{""favTags"":[""药""]}");
+            Assert.Equal(new[] { "药" }, items.GetData(1).FavTags);
+
             var row = new ItemData { Uid = 4, UName = "石头" };
             items.AddData(row);
             Assert.Same(row, items.TryGetData("石头"));
@@ -123,6 +127,7 @@ namespace ModShare.Tests
             Assert.Equal(new[] { 10m, 2.5m }, bonus.dValues);
             Assert.Equal(new[] { 10, 2 }, bonus.values);
             Assert.True(bonus.isValid);
+            Assert.Equal("\"攻击|10|2.5\"", JsonConvert.SerializeObject(bonus, new KeyWithValuesConverter()));
 
             var restrict = potion.UsageRestrict[0];
             Assert.Equal(CompareType.BiggerOrEqual, restrict.compareType);
@@ -133,12 +138,15 @@ namespace ModShare.Tests
             var premise = BaseDataClass.GetGameData<TeacheDataScriptObject>().GetData(1).Premise;
             Assert.Equal(("悟性", "20", "3", true, true), (premise[0].key, premise[0].value, premise[0].keduNum, premise[0].isAdd, premise[0].isValid));
             Assert.False(premise[1].isValid);
+            Assert.Equal("\"悟性|20>3\"", JsonConvert.SerializeObject(premise[0], new TeaceringDataConverter()));
 
             Assert.Equal(new Vector3Int(1, 2, 3), JsonConvert.DeserializeObject<Vector3Int>("\"1|2|3\"", new Vector3IntConverter()));
             Assert.Equal(new Vector3Int(3, 0, 0), JsonConvert.DeserializeObject<Vector3Int>("\"3|x\"", new Vector3IntConverter()));
 
             Assert.Equal(new[] { "回血", "中毒" }, potion.ConsumeEffect.AllDatasAsList.Select(b => b.UName));
             Assert.Equal(102, potion.ConsumeEffect.GetDataByIndex(1).Uid);
+            potion.ConsumeEffect.SetRefName("中毒");
+            Assert.Equal(new[] { "中毒" }, potion.ConsumeEffect.AllDatasAsList.Select(b => b.UName));
             Assert.Equal(2, BaseDataClass.GetGameData<FactionGoodsDataScriptObject>().GetData(1).Good.GetData().Uid);
         }
 
@@ -170,6 +178,8 @@ namespace ModShare.Tests
             Assert.Equal(5, move.GetActionDecValue(3));
             Assert.Equal(6, move.GetActionDecValue(9));
             Assert.Equal("中毒", move.GetDebuffData(4).UName);
+            Assert.Equal(0, move.GetActionDecValue(2));
+            Assert.Null(move.GetDebuffData(2));
         }
     }
 }

@@ -80,11 +80,16 @@ namespace ModShare.Tests
             Assert.Same(limit, story.GetNodeBySaveID(3));
             Assert.Same(limit, story.GetActiveTimeLimitNode(3));
             Assert.Null(story.GetActiveTimeLimitNode(0));
+            Assert.Null(story.GetNodeBySaveID(0));
+
+            story.headnode.addTimes();
+            story.headnode.addTimes();
+            Assert.Equal(2, story.headnode.getTimes());
 
             hold.addTimes();
             random.ConditionSuccess = choice.ConditionSuccess = true;
             Assert.True(story.ClearData());
-            Assert.Equal((0, false, false, true), (hold.getTimes(), random.ConditionSuccess, choice.ConditionSuccess, story._init));
+            Assert.Equal((0, 0, false, false, true), (hold.getTimes(), story.headnode.getTimes(), random.ConditionSuccess, choice.ConditionSuccess, story._init));
 
             story.opennode = null;
             Assert.False(ScriptableObject.CreateInstance<StoryGraph>().ClearData());
@@ -159,6 +164,16 @@ namespace ModShare.Tests
             Assert.Same(sight, dlc.FindConditionType(typeof(NpcSightInCondition), NodePort.IO.Output));
             Assert.Null(sight.FindConditionType(typeof(NpcSwimCondition), NodePort.IO.Input));
             Assert.True(story.startnode.CheckCloseCondition());
+
+            // A search that reaches a node outside the condition family finds nothing there.
+            Assert.False(sight.CheckConditionLineWithType(typeof(NpcSwimCondition), new object[0], NodePort.IO.Output, new List<ConditionNode>()));
+            Assert.Null(sight.FindConditionType(typeof(NpcSwimCondition), NodePort.IO.Output));
+            var swim = story.AddNode<NpcSwimCondition>();
+            Link(swim, "state", dlc, "stateIn");
+            NpcSwimCondition.CheckAllConnectNodeAction = node => true;
+            NpcSwimCondition.CheckExtraAction = (node, extra) => (string)extra[0] == "swimming";
+            Assert.True(sight.CheckConditionLineWithType(typeof(NpcSwimCondition), new object[] { "swimming" }, NodePort.IO.Input, new List<ConditionNode>()));
+            Assert.False(sight.CheckConditionLineWithType(typeof(NpcSwimCondition), new object[] { "dry" }, NodePort.IO.Input, new List<ConditionNode>()));
 
             dlc.Negate = true;
             line.Clear();
@@ -253,6 +268,13 @@ namespace ModShare.Tests
             Assert.Equal("转义功能未开放", Label(fight, "FactionName"));
             fight.AggresiveID = 8;
             Assert.Equal("转义功能未开放", Label(story.CopyNode(fight), "AggresiveName"));
+
+            var changed = new List<WorldMapIconTopNode>();
+            WorldMapIconTopNode.OnWorldMapIDChangedAction = changed.Add;
+            var icon = story.AddNode<WorldMapIconTopNode>();
+            changed.Clear();
+            typeof(WorldMapIconTopNode).GetMethod("OnWorldMapNameChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(icon, null);
+            Assert.Equal(new[] { icon }, changed);
         }
     }
 }

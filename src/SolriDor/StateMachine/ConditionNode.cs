@@ -110,14 +110,14 @@ namespace SolriDor.StateMachine
             {
                 return   GetOutputPort("state").GetConnections(true).Exists(n =>
                 {
-                    // Assumes every neighbour on these ports is a ConditionNode; the Strict
-                    // ConditionPort constraint keeps other types off these ports.
-                    return (n.node as ConditionNode).CheckConditionLineWithType(conditionType,extra, io,line);
+                    // Other nodes with ConditionPort ports (start, open, random) end the search:
+                    // the type is not found through them.
+                    return n.node is ConditionNode condition && condition.CheckConditionLineWithType(conditionType,extra, io,line);
                 });
             }
             else  return  GetInputPort("stateIn").GetConnections(true).Exists(n =>
                         {
-                            return (n.node as ConditionNode).CheckConditionLineWithType(conditionType,extra, io,line);
+                            return n.node is ConditionNode condition && condition.CheckConditionLineWithType(conditionType,extra, io,line);
 
                         });
         }
@@ -145,7 +145,7 @@ namespace SolriDor.StateMachine
             Node node = null;
             foreach (var item in ports)
             {
-               node = (item.node as ConditionNode).FindConditionType(conditionType, io);
+               node = (item.node as ConditionNode)?.FindConditionType(conditionType, io);
                 if(node != null)
                 {
                     return node;

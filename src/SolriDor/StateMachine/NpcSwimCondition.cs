@@ -8,8 +8,8 @@ using GameData;
 namespace SolriDor.StateMachine
 {
     /// <summary>
-    /// Condition node that checks whether a character is in the water. It does not override
-    /// CheckExtra, so it keeps the base behaviour.
+    /// Condition node that checks whether a character is in the water; CheckExtra asks its
+    /// CheckExtraAction hook.
     /// </summary>
     [Serializable]
     [Node.NodeWidth(200)]
@@ -36,6 +36,18 @@ namespace SolriDor.StateMachine
                 name = "判断NPC已入水";
             }
             OnPartnerIDChanged();
+        }
+
+        /// <summary>
+        /// With no hook registered, the extra check passes.
+        /// </summary>
+        public override bool CheckExtra(object[] extra)
+        {
+            if (CheckExtraAction == null)
+            {
+                return true;
+            }
+            return CheckExtraAction(this, extra);
         }
 
         /// <summary>

@@ -33,9 +33,7 @@ namespace SolriDor.StateMachine
         }
         public void addTimes()
         {
-            // This sets the count to 1 rather than adding to it, so getTimes only ever returns 0
-            // or 1.
-            ActiveTimes = 1;
+            ActiveTimes++;
         }
 
         public void clearTimes()

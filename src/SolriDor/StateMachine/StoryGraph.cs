@@ -96,11 +96,11 @@ namespace SolriDor.StateMachine
             return list;
         }
         /// <summary>
-        /// Unlike the list lookups, this does not skip 0, so saveID 0 returns the first
-        /// ContinueNode that has no save point assigned.
+        /// Like the list lookups, this skips 0, the "no save point" value, and returns null for it.
         /// </summary>
         public Node GetNodeBySaveID(int saveID)
         {
+            if (saveID == 0) return null;
             var node = nodes.Find(delegate (Node node) {
                 if (node is ContinueNode)
                 {

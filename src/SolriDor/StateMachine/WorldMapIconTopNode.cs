@@ -49,7 +49,7 @@ namespace SolriDor.StateMachine
         [LabelText("横幅提示"), LabelWidth(54), ShowIf("@isShow", true), HorizontalGroup(0, 0)]
         public bool isShowLogByVisible = true;
 
-        private void OnWorldMapNameChanged() { OnMapIDChanged(); }
+        private void OnWorldMapNameChanged() { OnWorldMapIDChanged(); }
         private void OnMapNameChanged() { OnMapIDChanged(); }
         public bool IsWorldMapID()
         {
