@@ -49,10 +49,8 @@ namespace XNode
                 {
                     if (fields.ContainsKey(field.Name))
                         continue;
-                    if (field.GetCustomAttribute<InputAttribute>() is InputAttribute input)
-                        fields[field.Name] = new NodePort(field.Name, field.FieldType, NodePort.IO.Input, input.connectionType, input.typeConstraint, false, this);
-                    else if (field.GetCustomAttribute<OutputAttribute>() is OutputAttribute output)
-                        fields[field.Name] = new NodePort(field.Name, field.FieldType, NodePort.IO.Output, output.connectionType, output.typeConstraint, false, this);
+                    if (field.GetCustomAttribute<PortAttribute>() is PortAttribute port)
+                        fields[field.Name] = new NodePort(field.Name, field.FieldType, port.direction, port.connectionType, port.typeConstraint, false, this);
                 }
             }
             foreach (var port in ports.Values.Where(p => !p.IsDynamic && !fields.ContainsKey(p.fieldName)).ToList())
@@ -136,16 +134,19 @@ namespace XNode
 
         public virtual void OnRemoveConnection(NodePort port) { }
 
+        // What [Input] and [Output] share: the settings of the port made from the field.
         [AttributeUsage(AttributeTargets.Field)]
-        public class InputAttribute : Attribute
+        public abstract class PortAttribute : Attribute
         {
+            internal readonly NodePort.IO direction;
             public ShowBackingValue backingValue;
             public ConnectionType connectionType;
             public TypeConstraint typeConstraint;
             public bool dynamicPortList;
 
-            public InputAttribute(ShowBackingValue backingValue = ShowBackingValue.Unconnected, ConnectionType connectionType = ConnectionType.Multiple, TypeConstraint typeConstraint = TypeConstraint.None, bool dynamicPortList = false)
+            protected PortAttribute(NodePort.IO direction, ShowBackingValue backingValue, ConnectionType connectionType, TypeConstraint typeConstraint, bool dynamicPortList)
             {
+                this.direction = direction;
                 this.backingValue = backingValue;
                 this.connectionType = connectionType;
                 this.typeConstraint = typeConstraint;
@@ -153,21 +154,16 @@ namespace XNode
             }
         }
 
-        [AttributeUsage(AttributeTargets.Field)]
-        public class OutputAttribute : Attribute
+        public class InputAttribute : PortAttribute
         {
-            public ShowBackingValue backingValue;
-            public ConnectionType connectionType;
-            public TypeConstraint typeConstraint;
-            public bool dynamicPortList;
+            public InputAttribute(ShowBackingValue backingValue = ShowBackingValue.Unconnected, ConnectionType connectionType = ConnectionType.Multiple, TypeConstraint typeConstraint = TypeConstraint.None, bool dynamicPortList = false)
+                : base(NodePort.IO.Input, backingValue, connectionType, typeConstraint, dynamicPortList) { }
+        }
 
+        public class OutputAttribute : PortAttribute
+        {
             public OutputAttribute(ShowBackingValue backingValue = ShowBackingValue.Never, ConnectionType connectionType = ConnectionType.Multiple, TypeConstraint typeConstraint = TypeConstraint.None, bool dynamicPortList = false)
-            {
-                this.backingValue = backingValue;
-                this.connectionType = connectionType;
-                this.typeConstraint = typeConstraint;
-                this.dynamicPortList = dynamicPortList;
-            }
+                : base(NodePort.IO.Output, backingValue, connectionType, typeConstraint, dynamicPortList) { }
         }
 
         [AttributeUsage(AttributeTargets.Class)]
