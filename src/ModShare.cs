@@ -12,12 +12,12 @@ using SolriDor;
 public class DataRefConverter : JsonConverter
 {
     /// <summary>
-    /// Matches any type whose full name contains "DataRef", including namespace and generic
-    /// arguments, so unrelated types with that text are also handled here.
+    /// Matches a type whose full name contains "DataRef" and that has SetRefName; a list or array
+    /// of DataRefs is left to the serializer, which reads each element here.
     /// </summary>
     public override bool CanConvert(Type objectType)
     {
-        return ($"{objectType}").Contains("DataRef");
+        return ($"{objectType}").Contains("DataRef") && objectType.GetMethod("SetRefName") != null;
     }
     /// <summary>
     /// Writes nothing, so serializing a DataRef field leaves no value behind for this converter.
@@ -36,8 +36,7 @@ public class DataRefConverter : JsonConverter
         var method = objectType.GetMethod("SetRefName");
         try
         {
-            // A non-string token such as a number fails this cast. A type without SetRefName gives
-            // a null method. Both are swallowed by the catch.
+            // A non-string token such as a number fails this cast, which the catch swallows.
             method.Invoke(dataRef, new object[] { (string)reader.Value });
         }catch { }
         

@@ -148,6 +148,10 @@ namespace ModShare.Tests
             potion.ConsumeEffect.SetRefName("中毒");
             Assert.Equal(new[] { "中毒" }, potion.ConsumeEffect.AllDatasAsList.Select(b => b.UName));
             Assert.Equal(2, BaseDataClass.GetGameData<FactionGoodsDataScriptObject>().GetData(1).Good.GetData().Uid);
+
+            // A list of refs is read element by element.
+            var refs = JsonConvert.DeserializeObject<List<DataRef<BuffData, BuffDataScriptObject>>>(@"[""回血"",""中毒""]", new DataRefConverter());
+            Assert.Equal(new[] { 101, 102 }, refs.Select(r => r.GetData().Uid));
         }
 
         [Fact]
