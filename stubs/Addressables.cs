@@ -1,7 +1,8 @@
 // Stand-in for Unity's Addressables (UnityEngine.AddressableAssets, UnityEngine.ResourceManagement)
 // and for the editor's AssetDatabase: an in-memory catalog that the host fills, as the game's
 // build would (address -> asset, with labels; an atlas address holds a list of sprites).
-// Loads complete at once; a key the catalog lacks gives a null Result.
+// Loads complete at once; a key the catalog lacks gives a null Result. Loads are counted per
+// asset: the last release unloads it (it reads as destroyed until loaded again).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,9 +51,23 @@ namespace UnityEngine.AddressableAssets
             return catalog.Values.Where(e => e.labels.Contains(name)).Select(e => e.asset);
         }
 
+        static readonly Dictionary<object, int> held = new Dictionary<object, int>(Object.ReferenceComparer.Instance);
+
+        static T Hold<T>(T asset)
+        {
+            if (asset != null)
+            {
+                held.TryGetValue(asset, out var count);
+                held[asset] = count + 1;
+                if (asset is Object obj)
+                    obj.destroyed = false;
+            }
+            return asset;
+        }
+
         public static AsyncOperationHandle<T> LoadAssetAsync<T>(object key)
         {
-            return new AsyncOperationHandle<T>(Find(key).OfType<T>().FirstOrDefault());
+            return new AsyncOperationHandle<T>(Hold(Find(key).OfType<T>().FirstOrDefault()));
         }
 
         public static AsyncOperationHandle<IList<T>> LoadAssetsAsync<T>(IEnumerable keys, Action<T> callback, MergeMode mode)
@@ -67,15 +82,24 @@ namespace UnityEngine.AddressableAssets
             }
             result = result ?? new List<T>();
             foreach (var asset in result)
-                callback?.Invoke(asset);
+                callback?.Invoke(Hold(asset));
             return new AsyncOperationHandle<IList<T>>(result);
         }
 
-        /// <summary>
-        /// Nothing to unload: the catalog keeps its assets in memory.
-        /// </summary>
         public static void Release<T>(T obj)
         {
+            if (obj == null || !held.TryGetValue(obj, out var count))
+            {
+                Debug.LogError("Addressables.Release was called on an object that Addressables was not previously aware of");
+                return;
+            }
+            if (count > 1)
+                held[obj] = count - 1;
+            else
+            {
+                held.Remove(obj);
+                Object.Destroy(obj as Object);
+            }
         }
 
         public static void LogWarningFormat(string format, params object[] args)

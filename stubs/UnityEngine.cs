@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        bool destroyed;
+        internal bool destroyed;
 
         public string name { get; set; }
 
@@ -124,7 +124,7 @@ namespace UnityEngine
             }
         }
 
-        class ReferenceComparer : IEqualityComparer<object>
+        internal class ReferenceComparer : IEqualityComparer<object>
         {
             public static readonly ReferenceComparer Instance = new ReferenceComparer();
             public new bool Equals(object a, object b) => ReferenceEquals(a, b);

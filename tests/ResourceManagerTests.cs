@@ -91,6 +91,20 @@ namespace ModShare.Tests
             Assert.Same(plain, Resources.GetLocSprite("c/btn.png", SystemLanguage.English));
             Assert.Same(plain, Resources.GetLocSprite("c/btn.png", SystemLanguage.ChineseSimplified));
             Assert.Same(english, Resources.GetLocSprite("c/btn.png", SystemLanguage.English));
+
+            // Releasing a localized sprite gives back its one load, under the name it was loaded by.
+            var icon = Asset<Sprite>("c/icon.png");
+            Addressables.LoadAssetAsync<Sprite>("c/icon.png");
+            Resources.GetLocSprite("c/icon.png", SystemLanguage.ChineseSimplified);
+            Resources.ReleaseSprite("c/icon.png");
+            Assert.True(icon);
+            var iconTc = Asset<Sprite>("c/icon_tc.png");
+            Resources.GetLocSprite("c/icon.png", SystemLanguage.ChineseTraditional, bAutoRelease: true);
+            ResourceManager.ReleaseAllObjectsBeforeGC();
+            Assert.False(iconTc);
+            Resources.GetLocSprite("c/icon.png", SystemLanguage.ChineseTraditional);
+            Resources.ReleaseAllSprites();
+            Assert.True(Resources.GetLocSprite("c/icon.png", SystemLanguage.ChineseTraditional));
         }
 
         [Fact]

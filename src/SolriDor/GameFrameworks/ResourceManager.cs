@@ -44,6 +44,8 @@ namespace SolriDor.GameFrameworks
                 Addressables.LoadAssetsAsync<T>(labelOrPath, null, ModeType);
             handle.Completed += (_handle) =>
             {
+                if (_handle.Result == null)
+                    return;
                 for (int i = 0; i < _handle.Result.Count; i++)
                 {
                     dicAtlas[_handle.Result[i].name] = _handle.Result[i];
@@ -202,6 +204,8 @@ namespace SolriDor.GameFrameworks
             AsyncOperationHandle<IList<Sprite>> handle = Addressables.LoadAssetAsync<IList<Sprite>>(AtlasPath);
             handle.Completed += (_handle) =>
             {
+                if (_handle.Result == null)
+                    return;
                 for (int i = 0; i < _handle.Result.Count; i++)
                 {
                     dicAtlas.Add(_handle.Result[i].name, _handle.Result[i]);
@@ -495,17 +499,18 @@ namespace SolriDor.GameFrameworks
             {
                 ReleaseSprite(key);
             }
+            locSpritesDict.Clear();
         }
         public void ReleaseSprite(string path)
         {
-            if (!m_dicSprite.ContainsKey(path))
+            if (!m_dicSprite.ContainsKey(path) && !locSpritesDict.ContainsKey(path))
             {
                 return;
             }
             if (NoResRelease)
                 return;
             m_dicSprite.TryGetValue(path, out var target);
-            if(!NoResRelease)
+            if(m_dicSprite.ContainsKey(path))
             {
             Addressables.Release(target);    
             }
@@ -513,12 +518,14 @@ namespace SolriDor.GameFrameworks
             m_dicSprite.Remove(path);
 
             // 释放掉自动加载的语言 切换语言以后无法更改到正确语言的图片
+            // The language cache holds a sprite of the sprite cache, released there under the name it was loaded by.
             if (locSpritesDict.TryGetValue(path, out target))
             {
-                if(!NoResRelease)
+                foreach (var key in new List<string>(m_dicSprite.Keys))
                 {
-                    Addressables.Release(target);
-                }  
+                    if (ReferenceEquals(m_dicSprite[key], target))
+                        ReleaseSprite(key);
+                }
                 locSpritesDict.Remove(path);
             }
         }
