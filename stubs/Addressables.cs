@@ -1,6 +1,6 @@
-// Stand-in for Unity's Addressables (UnityEngine.AddressableAssets, UnityEngine.ResourceManagement)
-// and for the editor's AssetDatabase: an in-memory catalog that the host fills, as the game's
-// build would (address -> asset, with labels; an atlas address holds a list of sprites).
+// Stand-in for Unity's Addressables (UnityEngine.AddressableAssets, UnityEngine.ResourceManagement):
+// an in-memory catalog that the host fills, as the game's build would (address -> asset, with
+// labels; an atlas address holds a list of sprites).
 // Loads complete at once; a key the catalog lacks gives a null Result. Loads are counted per
 // asset: the last release unloads it (it reads as destroyed until loaded again).
 using System;
@@ -146,18 +146,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public static implicit operator AsyncOperationHandle(AsyncOperationHandle<T> handle)
         {
             return new AsyncOperationHandle(handle.Result);
-        }
-    }
-}
-
-namespace UnityEditor
-{
-    // Stand-in for the editor's asset database: assets are looked up in the Addressables catalog.
-    public static class AssetDatabase
-    {
-        public static T LoadAssetAtPath<T>(string assetPath) where T : UnityEngine.Object
-        {
-            return UnityEngine.AddressableAssets.Addressables.LoadAssetAsync<T>(assetPath).Result;
         }
     }
 }

@@ -22,3 +22,4 @@ namespace GamePlugins.Audio { internal static class UnusedNamespace { } }
 namespace GamePlugins.Arch { internal static class UnusedNamespace { } }
 namespace GamePlugins.Core { internal static class UnusedNamespace { } }
 namespace GamePlugins.Extension { internal static class UnusedNamespace { } }
+namespace UnityEditor { internal static class UnusedNamespace { } }

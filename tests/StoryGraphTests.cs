@@ -179,6 +179,9 @@ namespace ModShare.Tests
             line.Clear();
             Assert.False(sight.CheckAllConnectNode(NodePort.IO.Input, line));
             Assert.Empty(line);
+            // A match whose own side passes and whose other side fails leaves no node in the line.
+            Assert.False(sight.CheckConditionLineWithType(typeof(NpcSightInCondition), new object[] { "seen" }, NodePort.IO.Output, line));
+            Assert.Empty(line);
             closing.Negate = true;
             Assert.False(story.startnode.CheckCloseCondition());
         }
@@ -231,6 +234,12 @@ namespace ModShare.Tests
             Assert.Same(copy.nodes[1], ((ActiveBaseNode)copy.nodes[0]).ConnectNodes.Single());
             Assert.Same(copy.nodes[0], ((ActiveBaseNode)copy.nodes[1]).ConnectNodes.Single());
             Assert.Same(sound, shake.ConnectNodes.Single());
+            // Nodes at one position, and an empty slot in the list, keep each link on its own node.
+            var pair = ScriptableObject.CreateInstance<ScenarioGraph>();
+            pair.nodes.Add(null);
+            pair.AddNode<ShakeScreenNode>().ConnectNodes.Add(pair.AddNode<SoundNode>());
+            var pairCopy = pair.Copy();
+            Assert.Same(pairCopy.nodes[2], ((ActiveBaseNode)pairCopy.nodes[1]).ConnectNodes.Single());
 
             var copied = (ActiveBaseNode)scenario.CopyNode(shake);
             Assert.Empty(copied.ConnectNodes);

@@ -30,7 +30,7 @@ namespace SolriDor.StateMachine
             阵营,
         }
         [HideLabel]
-        [EnumToggleButtons()]
+        [EnumToggleButtons(), OnValueChanged(nameof(OnModeChanged))]
         public mode changedMode = mode.加入;
 
         /// <summary>

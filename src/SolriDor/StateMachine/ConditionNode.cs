@@ -103,8 +103,14 @@ namespace SolriDor.StateMachine
             if (GetType() == conditionType && CheckExtra(extra))
             {
                 // A matching node must pass both its chain in the search direction and the chain
-                // on its opposite side.
-                return CheckAllConnectNode(io,line)&& CheckAllExceptSelf(io == NodePort.IO.Input ? NodePort.IO.Output : NodePort.IO.Input, line);
+                // on its opposite side; on failure line drops the nodes this check added.
+                int lineCount = line != null ? line.Count : 0;
+                bool state = CheckAllConnectNode(io,line)&& CheckAllExceptSelf(io == NodePort.IO.Input ? NodePort.IO.Output : NodePort.IO.Input, line);
+                if (!state && line != null)
+                {
+                    line.RemoveRange(lineCount, line.Count - lineCount);
+                }
+                return state;
             }
             else if(io == NodePort.IO.Output)
             {

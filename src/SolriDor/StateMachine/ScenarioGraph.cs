@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using XNode;
 
@@ -48,8 +49,8 @@ namespace SolriDor.StateMachine
 
         /// <summary>
         /// After the base copy, links still point into the old graph. Each one is remapped to the
-        /// new node at the same position, so two nodes sharing a position can be mapped to the
-        /// wrong one, and a node with no match becomes null.
+        /// new node at the same index in the node list, as the base copy redirects ports; a node
+        /// outside the graph becomes null.
         /// </summary>
         public override NodeGraph Copy()
         {
@@ -61,9 +62,7 @@ namespace SolriDor.StateMachine
                 var newOpNodes = new List<ActiveBaseNode>();
                 foreach (var oldnode in activeBaseNode.ConnectNodes)
                 {
-                    var tempNode = newNodeGraph.nodes.Find(node => {
-                            return node.position == oldnode.position;
-                    });
+                    var tempNode = newNodeGraph.nodes.ElementAtOrDefault(nodes.IndexOf(oldnode));
                     newOpNodes.Add(tempNode as ActiveBaseNode);
                 }
 

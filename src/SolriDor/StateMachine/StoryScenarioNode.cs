@@ -50,19 +50,21 @@ namespace SolriDor.StateMachine
 
         private void OnChangeConfigID()
         {
-            // Editor-only lookup: it returns in builds and in play mode, where
-            // UnityEditor.AssetDatabase is not available.
+            // Editor-only lookup: it returns in builds and in play mode; the UnityEditor.AssetDatabase
+            // fallback is compiled into the editor only.
             if (Application.isEditor == false ||
                 Application.isPlaying) return;
 
             scenario = GTSingleton<ResourceManager>.Instance.GetAsset<ScenarioGraph>
                 ($"StateMachine/Scenario/{ScenarioKey}.asset", true, true);
+#if UNITY_EDITOR
             // Falls back to the raw asset path when the resource manager returns null for the key.
             if (scenario == null)
             {
                 scenario = UnityEditor.AssetDatabase.LoadAssetAtPath<ScenarioGraph>
                     ($"Assets/GameRes/Scenario/{ScenarioKey}.asset");
             }
+#endif
         }
 
         public override Node OnActive()
