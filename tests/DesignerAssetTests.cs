@@ -104,6 +104,11 @@ namespace ModShare.Tests
             function.listFactionAllocate.Add(wudang);
             Call(function, "OnEnable");
             Assert.Same(wudang, function.dicData["武当"]);
+            // Two entries left at the default name do not stop the rebuild.
+            function.listFactionAllocate.Insert(0, new FactionNpcFunctionData.FactionAllocate());
+            function.listFactionAllocate.Insert(0, new FactionNpcFunctionData.FactionAllocate());
+            Call(function, "OnEnable");
+            Assert.Same(wudang, function.dicData["武当"]);
             Assert.Equal((20, 0, 0), (wudang.GetTrialWinExp(1), wudang.GetTrialWinExp(2), wudang.GetTrialInWinBattleExp(0)));
         }
 

@@ -62,8 +62,7 @@ namespace SolriDor
 
         private void OnEnable()
         {
-            // Appends every faction name to the shared static dropdown on each enable, so entries
-            // repeat when the asset is enabled more than once.
+            // Refills the shared static dropdown with every faction name on each enable.
             UpdateFactionList();
             init();
         }
@@ -74,10 +73,9 @@ namespace SolriDor
             dicData.Clear();
             foreach (var item in listFactionAllocate)
             {
-                // Dictionary.Add throws on a duplicate key, so two entries with the same faction
-                // name, including two left at the default unassigned name, stop the rebuild part
-                // way.
-                dicData.Add(item.factionName, item);
+                // Two entries with the same faction name, such as two left at the default
+                // unassigned name, do not throw; the later entry in the list wins.
+                dicData[item.factionName] = item;
             }
         }
 
@@ -89,6 +87,7 @@ namespace SolriDor
             {
                 var data = BaseDataClass.GetGameData<FactionDataScriptObject>();
 
+                factionDropDownList.Clear();
                 foreach (var item in data.nameDict)
                 {
                     var factionData = item.Value;

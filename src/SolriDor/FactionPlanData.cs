@@ -36,11 +36,12 @@ namespace SolriDor
             {
                 var data = BaseDataClass.GetGameData<FactionDataScriptObject>();
 
+                factionDropDownList.Clear();
                 foreach (var item in data.nameDict)
                 {
                     var factionData = item.Value;
-                    // Static list shared across instances; each enable appends the faction names
-                    // again.
+                    // Static list shared across instances; each enable refills it with the faction
+                    // names.
                     factionDropDownList.Add(factionData.UName, factionData.UName);
                 }
             }
