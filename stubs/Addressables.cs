@@ -82,7 +82,10 @@ namespace UnityEngine.AddressableAssets
             }
             result = result ?? new List<T>();
             foreach (var asset in result)
-                callback?.Invoke(Hold(asset));
+            {
+                Hold(asset);
+                callback?.Invoke(asset);
+            }
             return new AsyncOperationHandle<IList<T>>(result);
         }
 
