@@ -509,8 +509,7 @@ namespace SolriDor.GameFrameworks
             }
             if (NoResRelease)
                 return;
-            m_dicSprite.TryGetValue(path, out var target);
-            if(m_dicSprite.ContainsKey(path))
+            if(m_dicSprite.TryGetValue(path, out var target))
             {
             Addressables.Release(target);    
             }
