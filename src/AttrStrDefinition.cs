@@ -302,12 +302,12 @@ static public class CharacterPropStr
 
     #region 获取特定类型属性列表
     //  获得所有能力属性
-    public static System.Collections.Generic.HashSet<string> GetAllAbilityStrs()
+    public static HashSet<string> GetAllAbilityStrs()
     {
         // Builds a new set on every call, so callers may modify it freely; it must list every
         // ability const, because a key left out here is silently missing from anything that
         // iterates abilities.
-        var result = new System.Collections.Generic.HashSet<string>();
+        var result = new HashSet<string>();
 
         // Order of Add calls does not matter, since a HashSet neither keeps order nor keeps
         // duplicates.

@@ -98,10 +98,10 @@ public class KeyWithValuesConverter : JsonConverter
 
     public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
     {
-        var KeyWithValues = (KeyWithValues)value;
+        var keyWithValues = (KeyWithValues)value;
 
-        string sValue = KeyWithValues.key;
-        foreach (var val in KeyWithValues.dValues)
+        string sValue = keyWithValues.key;
+        foreach (var val in keyWithValues.dValues)
         {
             sValue += "|" + val.ToString();
         }
@@ -313,18 +313,18 @@ public class TeaceringDataConverter : JsonConverter
 
     public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
     {
-        var keyWithValu = (TeacheringData)value;
+        var teacheringData = (TeacheringData)value;
 
-        string sValue = keyWithValu.key;
+        string sValue = teacheringData.key;
 
         sValue += "|";
-        if (keyWithValu.isAdd)
+        if (teacheringData.isAdd)
         {
-            sValue += keyWithValu.value + ">" + keyWithValu.keduNum;
+            sValue += teacheringData.value + ">" + teacheringData.keduNum;
         }
         else
         {
-            sValue += keyWithValu.value + "<" + keyWithValu.keduNum;
+            sValue += teacheringData.value + "<" + teacheringData.keduNum;
         }
 
         writer.WriteValue(sValue);
