@@ -42,7 +42,7 @@ using Newtonsoft.Json;
 			// Empty array rather than null, so GenerateData and the copy in PathchData can iterate
 			// it without a null check.
 			BgmConfig = new BgmConfig[0];
-            data = new Dictionary<int, global::GameData.BgmConfig>();
+            data = new Dictionary<int, BgmConfig>();
             nameDict = new Dictionary<string, BgmConfig>();
 		}
 
@@ -50,7 +50,7 @@ using Newtonsoft.Json;
         {
             // Only the id index is recreated here; nameDict keeps earlier keys, so names from a
             // previous load still resolve unless Clear ran first.
-            data = new Dictionary<int, global::GameData.BgmConfig>();
+            data = new Dictionary<int, BgmConfig>();
             foreach (var _data in BgmConfig)
             {
                 // Indexer assignment means a duplicate Uid or UName overwrites silently: the later
@@ -62,23 +62,22 @@ using Newtonsoft.Json;
 
         public BgmConfig GetData(int id)
         {
-            BgmConfig stu = null;
-            data.TryGetValue(id, out stu);
-            return stu;
+            BgmConfig result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public BgmConfig GetData(string name)
         {
-            global::GameData.BgmConfig stu = null;
-            nameDict.TryGetValue(name, out stu);
-            return stu;
+            BgmConfig result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
         {
             // Returns null both when nothing matches and when T is not BgmConfig.
-            var re = TryGetData(name)as T;
-            return re;
+            return TryGetData(name) as T;
         }
 
         /// <summary>
@@ -123,12 +122,12 @@ using Newtonsoft.Json;
                 // later save or rebuild includes them.
                 List<BgmConfig> templist = new List<BgmConfig>(this.BgmConfig);
 
-                foreach (string patcher in baseDataClassPatch.newData)
+                foreach (string json in baseDataClassPatch.newData)
                 {
                     var _data = new BgmConfig();
                     // Fields missing from the JSON keep their defaults, so an entry without a Uid
                     // gets the default id and can overwrite another entry in data.
-                    JsonConvert.PopulateObject(patcher,_data , BaseDataClass.GetJsonSerializerSettings());
+                    JsonConvert.PopulateObject(json,_data , BaseDataClass.GetJsonSerializerSettings());
                     data[_data.Uid] = _data;
                     nameDict[_data.UName] = _data;
                     templist.Add(_data);
@@ -153,7 +152,7 @@ using Newtonsoft.Json;
             nameDict.Remove(newData.UName);
         }
 
-        public Dictionary<int, global::GameData.BgmConfig> data = new Dictionary<int, global::GameData.BgmConfig>();
-        public Dictionary<string, global::GameData.BgmConfig> nameDict = new Dictionary<string, global::GameData.BgmConfig>();
+        public Dictionary<int, BgmConfig> data = new Dictionary<int, BgmConfig>();
+        public Dictionary<string, BgmConfig> nameDict = new Dictionary<string, BgmConfig>();
     }
 }

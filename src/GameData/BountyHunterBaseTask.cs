@@ -26,7 +26,7 @@ using Newtonsoft.Json;
 		public int LimitQuarter;
 		[LabelText("所属类别(子类)")]
 		[JsonProperty("taskType")]
-		public global::SolriDor.BHTaskType TaskType;
+		public SolriDor.BHTaskType TaskType;
 		/// <summary>
 		/// Label marks the range as half-open, [low, high): with {10, 50}, a relation of 10
 		/// qualifies and 50 does not.
@@ -57,7 +57,7 @@ using Newtonsoft.Json;
 		public int RewardLivingExp;
 		[LabelText("限制专属方针")]
 		[JsonProperty("limitPlanType")]
-		public global::SolriDor.PlanType LimitPlanType;
+		public SolriDor.PlanType LimitPlanType;
 		[LabelText("接取后激活事件")]
 		[JsonProperty("ActiveStoryID")]
 		public string ActiveStoryID;
@@ -92,13 +92,13 @@ using Newtonsoft.Json;
         protected override void Clear()
 		{
 			BountyHunterBaseTask = new BountyHunterBaseTask[0];
-            data = new Dictionary<int, global::GameData.BountyHunterBaseTask>();
+            data = new Dictionary<int, BountyHunterBaseTask>();
             nameDict = new Dictionary<string, BountyHunterBaseTask>();
 		}
 
         protected override void GenerateData() 
         {
-            data = new Dictionary<int, global::GameData.BountyHunterBaseTask>();
+            data = new Dictionary<int, BountyHunterBaseTask>();
             foreach (var _data in BountyHunterBaseTask)
             {
                 data[_data.Uid] = _data;
@@ -110,22 +110,21 @@ using Newtonsoft.Json;
 
         public BountyHunterBaseTask GetData(int id)
         {
-            BountyHunterBaseTask stu = null;
-            data.TryGetValue(id, out stu);
-            return stu;
+            BountyHunterBaseTask result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public BountyHunterBaseTask GetData(string name)
         {
-            global::GameData.BountyHunterBaseTask stu = null;
-            nameDict.TryGetValue(name, out stu);
-            return stu;
+            BountyHunterBaseTask result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
         {
-            var re = TryGetData(name)as T;
-            return re;
+            return TryGetData(name) as T;
         }
 
         /// <summary>
@@ -165,12 +164,12 @@ using Newtonsoft.Json;
             {
                 List<BountyHunterBaseTask> templist = new List<BountyHunterBaseTask>(this.BountyHunterBaseTask);
 
-                foreach (string patcher in baseDataClassPatch.newData)
+                foreach (string json in baseDataClassPatch.newData)
                 {
                     var _data = new BountyHunterBaseTask();
                     // Fields absent from the JSON keep defaults, so Uid defaults can collide with
                     // an existing entry.
-                    JsonConvert.PopulateObject(patcher,_data , BaseDataClass.GetJsonSerializerSettings());
+                    JsonConvert.PopulateObject(json,_data , BaseDataClass.GetJsonSerializerSettings());
                     data[_data.Uid] = _data;
                     nameDict[_data.UName] = _data;
                     templist.Add(_data);
@@ -192,7 +191,7 @@ using Newtonsoft.Json;
             nameDict.Remove(newData.UName);
         }
 
-        public Dictionary<int, global::GameData.BountyHunterBaseTask> data = new Dictionary<int, global::GameData.BountyHunterBaseTask>();
-        public Dictionary<string, global::GameData.BountyHunterBaseTask> nameDict = new Dictionary<string, global::GameData.BountyHunterBaseTask>();
+        public Dictionary<int, BountyHunterBaseTask> data = new Dictionary<int, BountyHunterBaseTask>();
+        public Dictionary<string, BountyHunterBaseTask> nameDict = new Dictionary<string, BountyHunterBaseTask>();
     }
 }

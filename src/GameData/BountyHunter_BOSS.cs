@@ -23,7 +23,7 @@ using Newtonsoft.Json;
 		public int MapEnterY;
 		[LabelText("场景入口朝向")]
 		[JsonProperty("mapEnterDir")]
-		public global::SolriDor.TileDirection MapEnterDir;
+		public SolriDor.TileDirection MapEnterDir;
 		[LabelText("大地图ID")]
 		[JsonProperty("worldMapID")]
 		public int WorldMapID;
@@ -54,7 +54,7 @@ using Newtonsoft.Json;
         protected override void Clear()
 		{
 			BountyHunter_BOSS = new BountyHunter_BOSS[0];
-            data = new Dictionary<int, global::GameData.BountyHunter_BOSS>();
+            data = new Dictionary<int, BountyHunter_BOSS>();
             nameDict = new Dictionary<string, BountyHunter_BOSS>();
 		}
 
@@ -62,7 +62,7 @@ using Newtonsoft.Json;
         {
             // nameDict is not recreated here, so stale name keys survive a rebuild unless Clear
             // ran first.
-            data = new Dictionary<int, global::GameData.BountyHunter_BOSS>();
+            data = new Dictionary<int, BountyHunter_BOSS>();
             foreach (var _data in BountyHunter_BOSS)
             {
                 data[_data.Uid] = _data;
@@ -72,22 +72,21 @@ using Newtonsoft.Json;
 
         public BountyHunter_BOSS GetData(int id)
         {
-            BountyHunter_BOSS stu = null;
-            data.TryGetValue(id, out stu);
-            return stu;
+            BountyHunter_BOSS result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public BountyHunter_BOSS GetData(string name)
         {
-            global::GameData.BountyHunter_BOSS stu = null;
-            nameDict.TryGetValue(name, out stu);
-            return stu;
+            BountyHunter_BOSS result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
         {
-            var re = TryGetData(name)as T;
-            return re;
+            return TryGetData(name) as T;
         }
 
         /// <summary>
@@ -127,12 +126,12 @@ using Newtonsoft.Json;
             {
                 List<BountyHunter_BOSS> templist = new List<BountyHunter_BOSS>(this.BountyHunter_BOSS);
 
-                foreach (string patcher in baseDataClassPatch.newData)
+                foreach (string json in baseDataClassPatch.newData)
                 {
                     var _data = new BountyHunter_BOSS();
                     // Default Uid and UName apply when the JSON omits them, which can overwrite an
                     // existing entry's index slot.
-                    JsonConvert.PopulateObject(patcher,_data , BaseDataClass.GetJsonSerializerSettings());
+                    JsonConvert.PopulateObject(json,_data , BaseDataClass.GetJsonSerializerSettings());
                     data[_data.Uid] = _data;
                     nameDict[_data.UName] = _data;
                     templist.Add(_data);
@@ -154,7 +153,7 @@ using Newtonsoft.Json;
             nameDict.Remove(newData.UName);
         }
 
-        public Dictionary<int, global::GameData.BountyHunter_BOSS> data = new Dictionary<int, global::GameData.BountyHunter_BOSS>();
-        public Dictionary<string, global::GameData.BountyHunter_BOSS> nameDict = new Dictionary<string, global::GameData.BountyHunter_BOSS>();
+        public Dictionary<int, BountyHunter_BOSS> data = new Dictionary<int, BountyHunter_BOSS>();
+        public Dictionary<string, BountyHunter_BOSS> nameDict = new Dictionary<string, BountyHunter_BOSS>();
     }
 }

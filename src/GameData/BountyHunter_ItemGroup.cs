@@ -33,13 +33,13 @@ using Newtonsoft.Json;
         protected override void Clear()
 		{
 			BountyHunter_ItemGroup = new BountyHunter_ItemGroup[0];
-            data = new Dictionary<int, global::GameData.BountyHunter_ItemGroup>();
+            data = new Dictionary<int, BountyHunter_ItemGroup>();
             nameDict = new Dictionary<string, BountyHunter_ItemGroup>();
 		}
 
         protected override void GenerateData() 
         {
-            data = new Dictionary<int, global::GameData.BountyHunter_ItemGroup>();
+            data = new Dictionary<int, BountyHunter_ItemGroup>();
             foreach (var _data in BountyHunter_ItemGroup)
             {
                 // Later duplicates replace earlier ones in both indexes.
@@ -50,22 +50,21 @@ using Newtonsoft.Json;
 
         public BountyHunter_ItemGroup GetData(int id)
         {
-            BountyHunter_ItemGroup stu = null;
-            data.TryGetValue(id, out stu);
-            return stu;
+            BountyHunter_ItemGroup result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public BountyHunter_ItemGroup GetData(string name)
         {
-            global::GameData.BountyHunter_ItemGroup stu = null;
-            nameDict.TryGetValue(name, out stu);
-            return stu;
+            BountyHunter_ItemGroup result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
         {
-            var re = TryGetData(name)as T;
-            return re;
+            return TryGetData(name) as T;
         }
         
         /// <summary>
@@ -104,10 +103,10 @@ using Newtonsoft.Json;
             {
                 List<BountyHunter_ItemGroup> templist = new List<BountyHunter_ItemGroup>(this.BountyHunter_ItemGroup);
 
-                foreach (string patcher in baseDataClassPatch.newData)
+                foreach (string json in baseDataClassPatch.newData)
                 {
                     var _data = new BountyHunter_ItemGroup();
-                    JsonConvert.PopulateObject(patcher,_data , BaseDataClass.GetJsonSerializerSettings());
+                    JsonConvert.PopulateObject(json,_data , BaseDataClass.GetJsonSerializerSettings());
                     data[_data.Uid] = _data;
                     nameDict[_data.UName] = _data;
                     // Appended to the array as well as the indexes, so the entry persists through
@@ -131,7 +130,7 @@ using Newtonsoft.Json;
             nameDict.Remove(newData.UName);
         }
 
-        public Dictionary<int, global::GameData.BountyHunter_ItemGroup> data = new Dictionary<int, global::GameData.BountyHunter_ItemGroup>();
-        public Dictionary<string, global::GameData.BountyHunter_ItemGroup> nameDict = new Dictionary<string, global::GameData.BountyHunter_ItemGroup>();
+        public Dictionary<int, BountyHunter_ItemGroup> data = new Dictionary<int, BountyHunter_ItemGroup>();
+        public Dictionary<string, BountyHunter_ItemGroup> nameDict = new Dictionary<string, BountyHunter_ItemGroup>();
     }
 }

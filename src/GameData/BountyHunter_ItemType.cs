@@ -38,14 +38,14 @@ using Newtonsoft.Json;
         protected override void Clear()
 		{
 			BountyHunter_ItemType = new BountyHunter_ItemType[0];
-            data = new Dictionary<int, global::GameData.BountyHunter_ItemType>();
+            data = new Dictionary<int, BountyHunter_ItemType>();
             nameDict = new Dictionary<string, BountyHunter_ItemType>();
 		}
 
         protected override void GenerateData() 
         {
             // Only the id index is reset; nameDict keeps earlier keys.
-            data = new Dictionary<int, global::GameData.BountyHunter_ItemType>();
+            data = new Dictionary<int, BountyHunter_ItemType>();
             foreach (var _data in BountyHunter_ItemType)
             {
                 data[_data.Uid] = _data;
@@ -55,23 +55,22 @@ using Newtonsoft.Json;
 
         public BountyHunter_ItemType GetData(int id)
         {
-            BountyHunter_ItemType stu = null;
-            data.TryGetValue(id, out stu);
-            return stu;
+            BountyHunter_ItemType result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public BountyHunter_ItemType GetData(string name)
         {
-            global::GameData.BountyHunter_ItemType stu = null;
-            nameDict.TryGetValue(name, out stu);
-            return stu;
+            BountyHunter_ItemType result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
         {
             // Null for no match and for a T other than BountyHunter_ItemType.
-            var re = TryGetData(name)as T;
-            return re;
+            return TryGetData(name) as T;
         }
 
         public BountyHunter_ItemType TryGetData(string idOrName)
@@ -107,12 +106,12 @@ using Newtonsoft.Json;
             {
                 List<BountyHunter_ItemType> templist = new List<BountyHunter_ItemType>(this.BountyHunter_ItemType);
 
-                foreach (string patcher in baseDataClassPatch.newData)
+                foreach (string json in baseDataClassPatch.newData)
                 {
                     var _data = new BountyHunter_ItemType();
                     // Omitted fields keep defaults, so a missing Uid can collide with an existing
                     // id.
-                    JsonConvert.PopulateObject(patcher,_data , BaseDataClass.GetJsonSerializerSettings());
+                    JsonConvert.PopulateObject(json,_data , BaseDataClass.GetJsonSerializerSettings());
                     data[_data.Uid] = _data;
                     nameDict[_data.UName] = _data;
                     templist.Add(_data);
@@ -134,7 +133,7 @@ using Newtonsoft.Json;
             nameDict.Remove(newData.UName);
         }
 
-        public Dictionary<int, global::GameData.BountyHunter_ItemType> data = new Dictionary<int, global::GameData.BountyHunter_ItemType>();
-        public Dictionary<string, global::GameData.BountyHunter_ItemType> nameDict = new Dictionary<string, global::GameData.BountyHunter_ItemType>();
+        public Dictionary<int, BountyHunter_ItemType> data = new Dictionary<int, BountyHunter_ItemType>();
+        public Dictionary<string, BountyHunter_ItemType> nameDict = new Dictionary<string, BountyHunter_ItemType>();
     }
 }

@@ -44,13 +44,13 @@ using Newtonsoft.Json;
         protected override void Clear()
 		{
 			BountyHunter_NPC = new BountyHunter_NPC[0];
-            data = new Dictionary<int, global::GameData.BountyHunter_NPC>();
+            data = new Dictionary<int, BountyHunter_NPC>();
             nameDict = new Dictionary<string, BountyHunter_NPC>();
 		}
 
         protected override void GenerateData() 
         {
-            data = new Dictionary<int, global::GameData.BountyHunter_NPC>();
+            data = new Dictionary<int, BountyHunter_NPC>();
             foreach (var _data in BountyHunter_NPC)
             {
                 // Duplicate keys overwrite; last entry in the array wins.
@@ -61,22 +61,21 @@ using Newtonsoft.Json;
 
         public BountyHunter_NPC GetData(int id)
         {
-            BountyHunter_NPC stu = null;
-            data.TryGetValue(id, out stu);
-            return stu;
+            BountyHunter_NPC result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public BountyHunter_NPC GetData(string name)
         {
-            global::GameData.BountyHunter_NPC stu = null;
-            nameDict.TryGetValue(name, out stu);
-            return stu;
+            BountyHunter_NPC result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
         {
-            var re = TryGetData(name)as T;
-            return re;
+            return TryGetData(name) as T;
         }
 
         /// <summary>
@@ -115,11 +114,11 @@ using Newtonsoft.Json;
             {
                 List<BountyHunter_NPC> templist = new List<BountyHunter_NPC>(this.BountyHunter_NPC);
 
-                foreach (string patcher in baseDataClassPatch.newData)
+                foreach (string json in baseDataClassPatch.newData)
                 {
                     var _data = new BountyHunter_NPC();
                     // Fields not in the JSON keep defaults, including Uid.
-                    JsonConvert.PopulateObject(patcher,_data , BaseDataClass.GetJsonSerializerSettings());
+                    JsonConvert.PopulateObject(json,_data , BaseDataClass.GetJsonSerializerSettings());
                     data[_data.Uid] = _data;
                     nameDict[_data.UName] = _data;
                     templist.Add(_data);
@@ -141,7 +140,7 @@ using Newtonsoft.Json;
             nameDict.Remove(newData.UName);
         }
 
-        public Dictionary<int, global::GameData.BountyHunter_NPC> data = new Dictionary<int, global::GameData.BountyHunter_NPC>();
-        public Dictionary<string, global::GameData.BountyHunter_NPC> nameDict = new Dictionary<string, global::GameData.BountyHunter_NPC>();
+        public Dictionary<int, BountyHunter_NPC> data = new Dictionary<int, BountyHunter_NPC>();
+        public Dictionary<string, BountyHunter_NPC> nameDict = new Dictionary<string, BountyHunter_NPC>();
     }
 }
