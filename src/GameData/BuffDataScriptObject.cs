@@ -89,14 +89,14 @@ namespace GameData{
             {
                 foreach (BaseDataClassPatch.SingleDataPatcher singleDataPatcher in baseDataClassPatch.patchData)
                 {
-                    BuffData oo = TryGetData(singleDataPatcher.key);
+                    BuffData existingData = TryGetData(singleDataPatcher.key);
                     // A patch key that matches no row is silently skipped.
-                    if (oo != null)
+                    if (existingData != null)
                     {
-                        oo.Patch(singleDataPatcher.json);
+                        existingData.Patch(singleDataPatcher.json);
                         // Re-indexes the row in case the patch changed its UName. The entry under
                         // the old name is left in place.
-                        nameDict[oo.UName] = oo;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
@@ -104,18 +104,18 @@ namespace GameData{
             {
                 // Copies the current rows, so the new rows are appended after them rather than
                 // replacing them.
-                List<BuffData> l_tmp = new List<BuffData>(BuffData);
+                List<BuffData> list = new List<BuffData>(BuffData);
                 foreach (string str in baseDataClassPatch.newData)
                 {
-                    BuffData o_tmp = new BuffData();
-                    JsonConvert.PopulateObject(str, o_tmp,GetJsonSerializerSettings());
+                    BuffData newItem = new BuffData();
+                    JsonConvert.PopulateObject(str, newItem,GetJsonSerializerSettings());
                     // A new row with an existing Uid or UName replaces the earlier one in the
                     // index. Both rows stay in the array.
-                    data[o_tmp.Uid] = o_tmp;
-                    nameDict[o_tmp.UName] = o_tmp;
-                    l_tmp.Add(o_tmp);
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
-                BuffData = l_tmp.ToArray();
+                BuffData = list.ToArray();
             }
         }
 

@@ -88,14 +88,14 @@ namespace GameData{
             {
                 foreach (BaseDataClassPatch.SingleDataPatcher singleDataPatcher in baseDataClassPatch.patchData)
                 {
-                    CabNpcConfig oo = TryGetData(singleDataPatcher.key);
+                    CabNpcConfig existingData = TryGetData(singleDataPatcher.key);
                     // A key that does not match any row is ignored without an error.
-                    if (oo != null)
+                    if (existingData != null)
                     {
-                        oo.Patch(singleDataPatcher.json);
+                        existingData.Patch(singleDataPatcher.json);
                         // Records the row under its name again after patching, because the patch
                         // may have renamed it.
-                        nameDict[oo.UName] = oo;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
@@ -103,18 +103,18 @@ namespace GameData{
             {
                 // New rows are appended to a copy of the current array, which then replaces the
                 // original.
-                List<CabNpcConfig> l_tmp = new List<CabNpcConfig>(CabNpcConfig);
+                List<CabNpcConfig> list = new List<CabNpcConfig>(CabNpcConfig);
                 foreach (string str in baseDataClassPatch.newData)
                 {
-                    CabNpcConfig o_tmp = new CabNpcConfig();
-                    JsonConvert.PopulateObject(str, o_tmp,GetJsonSerializerSettings());
+                    CabNpcConfig newItem = new CabNpcConfig();
+                    JsonConvert.PopulateObject(str, newItem,GetJsonSerializerSettings());
                     // A duplicate Uid or UName takes over the index entry. The older row stays in
                     // the array.
-                    data[o_tmp.Uid] = o_tmp;
-                    nameDict[o_tmp.UName] = o_tmp;
-                    l_tmp.Add(o_tmp);
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
-                CabNpcConfig = l_tmp.ToArray();
+                CabNpcConfig = list.ToArray();
             }
         }
 

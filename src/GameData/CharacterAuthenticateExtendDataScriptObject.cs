@@ -93,32 +93,32 @@ namespace GameData{
             {
                 foreach (BaseDataClassPatch.SingleDataPatcher singleDataPatcher in baseDataClassPatch.patchData)
                 {
-                    CharacterAuthenticateExtendData oo = TryGetData(singleDataPatcher.key);
+                    CharacterAuthenticateExtendData existingData = TryGetData(singleDataPatcher.key);
                     // Patches whose key finds no row are dropped without notice.
-                    if (oo != null)
+                    if (existingData != null)
                     {
-                        oo.Patch(singleDataPatcher.json);
+                        existingData.Patch(singleDataPatcher.json);
                         // Keeps the name index pointing at this row if the patch gave it a new
                         // UName. The previous name is not removed.
-                        nameDict[oo.UName] = oo;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if(baseDataClassPatch.newData!=null && baseDataClassPatch.newData.Count>0)
             {
                 // The current array is copied, so the new rows come after the existing ones.
-                List<CharacterAuthenticateExtendData> l_tmp = new List<CharacterAuthenticateExtendData>(CharacterAuthenticateExtendData);
+                List<CharacterAuthenticateExtendData> list = new List<CharacterAuthenticateExtendData>(CharacterAuthenticateExtendData);
                 foreach (string str in baseDataClassPatch.newData)
                 {
-                    CharacterAuthenticateExtendData o_tmp = new CharacterAuthenticateExtendData();
-                    JsonConvert.PopulateObject(str, o_tmp,GetJsonSerializerSettings());
+                    CharacterAuthenticateExtendData newItem = new CharacterAuthenticateExtendData();
+                    JsonConvert.PopulateObject(str, newItem,GetJsonSerializerSettings());
                     // When an id or name is already taken, the index now points to the new row,
                     // while both rows remain in the array.
-                    data[o_tmp.Uid] = o_tmp;
-                    nameDict[o_tmp.UName] = o_tmp;
-                    l_tmp.Add(o_tmp);
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
-                CharacterAuthenticateExtendData = l_tmp.ToArray();
+                CharacterAuthenticateExtendData = list.ToArray();
             }
         }
 

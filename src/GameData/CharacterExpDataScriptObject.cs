@@ -87,31 +87,31 @@ namespace GameData{
             {
                 foreach (BaseDataClassPatch.SingleDataPatcher singleDataPatcher in baseDataClassPatch.patchData)
                 {
-                    CharacterExpData oo = TryGetData(singleDataPatcher.key);
+                    CharacterExpData existingData = TryGetData(singleDataPatcher.key);
                     // An unknown key is skipped.
-                    if (oo != null)
+                    if (existingData != null)
                     {
-                        oo.Patch(singleDataPatcher.json);
+                        existingData.Patch(singleDataPatcher.json);
                         // Re-indexes the row by its possibly changed name.
-                        nameDict[oo.UName] = oo;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if(baseDataClassPatch.newData!=null && baseDataClassPatch.newData.Count>0)
             {
                 // Appends new rows to a copy of the array, which then replaces the original.
-                List<CharacterExpData> l_tmp = new List<CharacterExpData>(CharacterExpData);
+                List<CharacterExpData> list = new List<CharacterExpData>(CharacterExpData);
                 foreach (string str in baseDataClassPatch.newData)
                 {
-                    CharacterExpData o_tmp = new CharacterExpData();
-                    JsonConvert.PopulateObject(str, o_tmp,GetJsonSerializerSettings());
+                    CharacterExpData newItem = new CharacterExpData();
+                    JsonConvert.PopulateObject(str, newItem,GetJsonSerializerSettings());
                     // A repeated Uid or UName overwrites the index entry, but both rows stay in
                     // the array.
-                    data[o_tmp.Uid] = o_tmp;
-                    nameDict[o_tmp.UName] = o_tmp;
-                    l_tmp.Add(o_tmp);
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
-                CharacterExpData = l_tmp.ToArray();
+                CharacterExpData = list.ToArray();
             }
         }
 

@@ -92,32 +92,32 @@ namespace GameData{
             {
                 foreach (BaseDataClassPatch.SingleDataPatcher singleDataPatcher in baseDataClassPatch.patchData)
                 {
-                    CharacterNamePoolData oo = TryGetData(singleDataPatcher.key);
+                    CharacterNamePoolData existingData = TryGetData(singleDataPatcher.key);
                     // Keys that match nothing are ignored.
-                    if (oo != null)
+                    if (existingData != null)
                     {
-                        oo.Patch(singleDataPatcher.json);
+                        existingData.Patch(singleDataPatcher.json);
                         // Stores the row under its UName again after the patch, in case the patch
                         // renamed it.
-                        nameDict[oo.UName] = oo;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if(baseDataClassPatch.newData!=null && baseDataClassPatch.newData.Count>0)
             {
                 // New pools are appended to a copy of the current array.
-                List<CharacterNamePoolData> l_tmp = new List<CharacterNamePoolData>(CharacterNamePoolData);
+                List<CharacterNamePoolData> list = new List<CharacterNamePoolData>(CharacterNamePoolData);
                 foreach (string str in baseDataClassPatch.newData)
                 {
-                    CharacterNamePoolData o_tmp = new CharacterNamePoolData();
-                    JsonConvert.PopulateObject(str, o_tmp,GetJsonSerializerSettings());
+                    CharacterNamePoolData newItem = new CharacterNamePoolData();
+                    JsonConvert.PopulateObject(str, newItem,GetJsonSerializerSettings());
                     // A clash on Uid or UName makes the index point to the new pool, while the
                     // array keeps both.
-                    data[o_tmp.Uid] = o_tmp;
-                    nameDict[o_tmp.UName] = o_tmp;
-                    l_tmp.Add(o_tmp);
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
-                CharacterNamePoolData = l_tmp.ToArray();
+                CharacterNamePoolData = list.ToArray();
             }
         }
 

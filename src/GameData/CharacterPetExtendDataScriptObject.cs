@@ -88,13 +88,13 @@ namespace GameData{
             {
                 foreach (BaseDataClassPatch.SingleDataPatcher singleDataPatcher in baseDataClassPatch.patchData)
                 {
-                    CharacterPetExtendData oo = TryGetData(singleDataPatcher.key);
+                    CharacterPetExtendData existingData = TryGetData(singleDataPatcher.key);
                     // A patch whose key matches no row has no effect.
-                    if (oo != null)
+                    if (existingData != null)
                     {
-                        oo.Patch(singleDataPatcher.json);
+                        existingData.Patch(singleDataPatcher.json);
                         // Re-indexes the row after patching, in case its name changed.
-                        nameDict[oo.UName] = oo;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
@@ -102,18 +102,18 @@ namespace GameData{
             {
                 // New rows are appended to a copy of the current array, which then replaces the
                 // original.
-                List<CharacterPetExtendData> l_tmp = new List<CharacterPetExtendData>(CharacterPetExtendData);
+                List<CharacterPetExtendData> list = new List<CharacterPetExtendData>(CharacterPetExtendData);
                 foreach (string str in baseDataClassPatch.newData)
                 {
-                    CharacterPetExtendData o_tmp = new CharacterPetExtendData();
-                    JsonConvert.PopulateObject(str, o_tmp,GetJsonSerializerSettings());
+                    CharacterPetExtendData newItem = new CharacterPetExtendData();
+                    JsonConvert.PopulateObject(str, newItem,GetJsonSerializerSettings());
                     // A duplicate Uid or UName points the index at the new row; the older row
                     // stays in the array.
-                    data[o_tmp.Uid] = o_tmp;
-                    nameDict[o_tmp.UName] = o_tmp;
-                    l_tmp.Add(o_tmp);
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
-                CharacterPetExtendData = l_tmp.ToArray();
+                CharacterPetExtendData = list.ToArray();
             }
         }
 

@@ -40,17 +40,17 @@ namespace GameData
         public CharacterPoolData GetData(int id)
         {
  
-            CharacterPoolData ss = null;
-            data.TryGetValue(id, out ss);
-            return ss;
+            CharacterPoolData result = null;
+            data.TryGetValue(id, out result);
+            return result;
  
         }
         public CharacterPoolData GetData(string name)
         {
  
-            CharacterPoolData ss = null;
-            nameDict.TryGetValue(name, out ss);
-            return ss;
+            CharacterPoolData result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
  
         }
         public override T GetData<T>(string name){
@@ -86,12 +86,12 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach(var ss in baseDataClassPatch.patchData)
+                foreach(var patcher in baseDataClassPatch.patchData)
                 {
-                    var config= TryGetData(ss.key);
+                    var config= TryGetData(patcher.key);
                     if (config != null)
                     {
-                        config.Patch(ss.json);
+                        config.Patch(patcher.json);
                         // Registers the row again after the patch, in case the patch changed
                         // UName. The dictionary entry for the previous name is left in place.
                         nameDict[config.UName] = config;
@@ -103,19 +103,19 @@ namespace GameData
             {
                 // The new rows are appended to the array as well as indexed, so that later passes
                 // over the array, such as hashing, include them.
-                var ss = new List<CharacterPoolData>(CharacterPoolData);
-                foreach(var vv in baseDataClassPatch.newData)
+                var list = new List<CharacterPoolData>(CharacterPoolData);
+                foreach(var json in baseDataClassPatch.newData)
                 {
                     var config = new CharacterPoolData();
-                    Newtonsoft.Json.JsonConvert.PopulateObject(vv,config,BaseDataClass.GetJsonSerializerSettings());
+                    Newtonsoft.Json.JsonConvert.PopulateObject(json,config,BaseDataClass.GetJsonSerializerSettings());
                     // A new row whose Uid or UName equals an existing one replaces it in the
                     // dictionaries, but both copies remain in the array.
                     data[config.Uid] = config;
                     nameDict[config.UName] = config;
-                    ss.Add(config);
+                    list.Add(config);
  
                 }
-                CharacterPoolData = ss.ToArray();
+                CharacterPoolData = list.ToArray();
             }
         }
         public override void AddData(BaseDataStorageClass newData)

@@ -39,17 +39,17 @@ namespace GameData
         public CharacterTeamMemberExtendData GetData(int id)
         {
  
-            CharacterTeamMemberExtendData ss = null;
-            data.TryGetValue(id, out ss);
-            return ss;
+            CharacterTeamMemberExtendData result = null;
+            data.TryGetValue(id, out result);
+            return result;
  
         }
         public CharacterTeamMemberExtendData GetData(string name)
         {
  
-            CharacterTeamMemberExtendData ss = null;
-            nameDict.TryGetValue(name, out ss);
-            return ss;
+            CharacterTeamMemberExtendData result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
  
         }
         public override T GetData<T>(string name){
@@ -83,12 +83,12 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var ss in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var config = TryGetData(ss.key);
+                    var config = TryGetData(patcher.key);
                     if (config != null)
                     {
-                        config.Patch(ss.json);
+                        config.Patch(patcher.json);
                         // Registers the row under its name again after patching, in case the name
                         // changed. The entry for the old name stays.
                         nameDict[config.UName] = config;
@@ -98,19 +98,19 @@ namespace GameData
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
-                var ss = new List<CharacterTeamMemberExtendData>(CharacterTeamMemberExtendData);
-                foreach (var vv in baseDataClassPatch.newData)
+                var list = new List<CharacterTeamMemberExtendData>(CharacterTeamMemberExtendData);
+                foreach (var json in baseDataClassPatch.newData)
                 {
                     var config = new CharacterTeamMemberExtendData();
-                    Newtonsoft.Json.JsonConvert.PopulateObject(vv, config, BaseDataClass.GetJsonSerializerSettings());
+                    Newtonsoft.Json.JsonConvert.PopulateObject(json, config, BaseDataClass.GetJsonSerializerSettings());
                     // A duplicate Uid or UName overwrites the dictionary entry, while both rows
                     // stay in the array.
                     data[config.Uid] = config;
                     nameDict[config.UName] = config;
-                    ss.Add(config);
+                    list.Add(config);
  
                 }
-                CharacterTeamMemberExtendData = ss.ToArray();
+                CharacterTeamMemberExtendData = list.ToArray();
             }
         }
         public override void AddData(BaseDataStorageClass newData)

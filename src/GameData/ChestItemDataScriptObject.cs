@@ -36,17 +36,17 @@ namespace GameData
         public ChestItemData GetData(int id)
         {
  
-            ChestItemData ss = null;
-            data.TryGetValue(id, out ss);
-            return ss;
+            ChestItemData result = null;
+            data.TryGetValue(id, out result);
+            return result;
  
         }
         public ChestItemData GetData(string name)
         {
  
-            ChestItemData ss = null;
-            nameDict.TryGetValue(name, out ss);
-            return ss;
+            ChestItemData result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
  
         }
         public override T GetData<T>(string name){
@@ -79,12 +79,12 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var ss in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var config = TryGetData(ss.key);
+                    var config = TryGetData(patcher.key);
                     if (config != null)
                     {
-                        config.Patch(ss.json);
+                        config.Patch(patcher.json);
                         // Registers the row under its name again after patching, in case the name
                         // changed. The entry for the old name stays.
                         nameDict[config.UName] = config;
@@ -94,19 +94,19 @@ namespace GameData
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
-                var ss = new List<ChestItemData>(ChestItemData);
-                foreach (var vv in baseDataClassPatch.newData)
+                var list = new List<ChestItemData>(ChestItemData);
+                foreach (var json in baseDataClassPatch.newData)
                 {
                     var config = new ChestItemData();
-                    Newtonsoft.Json.JsonConvert.PopulateObject(vv, config, BaseDataClass.GetJsonSerializerSettings());
+                    Newtonsoft.Json.JsonConvert.PopulateObject(json, config, BaseDataClass.GetJsonSerializerSettings());
                     // A duplicate Uid or UName overwrites the dictionary entry, while both rows
                     // stay in the array.
                     data[config.Uid] = config;
                     nameDict[config.UName] = config;
-                    ss.Add(config);
+                    list.Add(config);
  
                 }
-                ChestItemData = ss.ToArray();
+                ChestItemData = list.ToArray();
             }
         }
         public override void AddData(BaseDataStorageClass newData)

@@ -97,13 +97,13 @@ namespace GameData
             //patch替换
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var sdP in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
                     // A patch key that matches no row is skipped silently.
-                    var d = TryGetData(sdP.key);
+                    var d = TryGetData(patcher.key);
                     if (d != null)
                     {
-                        d.Patch(sdP.json);
+                        d.Patch(patcher.json);
                         // The row is registered again after the patch, because the patch may have
                         // changed its UName.
                         nameDict[d.UName] = d;

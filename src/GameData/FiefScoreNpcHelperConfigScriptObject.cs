@@ -96,13 +96,13 @@ namespace GameData
             //patch替换
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var sdP in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
                     // A key that resolves to no row is ignored.
-                    var d = TryGetData(sdP.key);
+                    var d = TryGetData(patcher.key);
                     if (d != null)
                     {
-                        d.Patch(sdP.json);
+                        d.Patch(patcher.json);
                         // Registered again after the patch in case the patch changed UName.
                         nameDict[d.UName] = d;
                     }

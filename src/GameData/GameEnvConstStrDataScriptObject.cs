@@ -93,13 +93,13 @@ namespace GameData
             //patch替换
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var sdP in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
                     // Patch keys that match no row are skipped.
-                    var d = TryGetData(sdP.key);
+                    var d = TryGetData(patcher.key);
                     if (d != null)
                     {
-                        d.Patch(sdP.json);
+                        d.Patch(patcher.json);
                         // Registered again because the patch may change UName.
                         nameDict[d.UName] = d;
                     }

@@ -37,16 +37,16 @@ namespace GameData
 
         public SicBoConfig GetData(int id)
         {
-            SicBoConfig mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            SicBoConfig result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public SicBoConfig GetData(string name)
         {
-            SicBoConfig mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            SicBoConfig result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)

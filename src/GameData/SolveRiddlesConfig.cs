@@ -64,16 +64,16 @@ namespace GameData
 
         public SolveRiddlesConfig GetData(int id)
         {
-            SolveRiddlesConfig mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            SolveRiddlesConfig result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public SolveRiddlesConfig GetData(string name)
         {
-            SolveRiddlesConfig mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            SolveRiddlesConfig result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)

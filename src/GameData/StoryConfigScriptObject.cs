@@ -49,16 +49,16 @@ namespace GameData
 
         public StoryConfig GetData(int id)
         {
-            StoryConfig mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            StoryConfig result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public StoryConfig GetData(string name)
         {
-            StoryConfig mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            StoryConfig result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)

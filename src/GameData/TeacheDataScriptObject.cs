@@ -63,16 +63,16 @@ namespace GameData
 
         public TeacheData GetData(int id)
         {
-            TeacheData mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            TeacheData result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public TeacheData GetData(string name)
         {
-            TeacheData mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            TeacheData result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)

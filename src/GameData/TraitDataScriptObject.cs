@@ -107,16 +107,16 @@ namespace GameData
 
         public TraitData GetData(int id)
         {
-            TraitData mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            TraitData result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public TraitData GetData(string name)
         {
-            TraitData mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            TraitData result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)

@@ -68,16 +68,16 @@ namespace GameData
 
         public WorldmapBattleIcon GetData(int id)
         {
-            WorldmapBattleIcon mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            WorldmapBattleIcon result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public WorldmapBattleIcon GetData(string name)
         {
-            WorldmapBattleIcon mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            WorldmapBattleIcon result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)

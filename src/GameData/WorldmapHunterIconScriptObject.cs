@@ -51,16 +51,16 @@ namespace GameData
 
         public WorldmapHunterIcon GetData(int id)
         {
-            WorldmapHunterIcon mem = null;
-            data.TryGetValue(id, out mem);
-            return mem;
+            WorldmapHunterIcon result = null;
+            data.TryGetValue(id, out result);
+            return result;
         }
 
         public WorldmapHunterIcon GetData(string name)
         {
-            WorldmapHunterIcon mem = null;
-            nameDict.TryGetValue(name, out mem);
-            return mem;
+            WorldmapHunterIcon result = null;
+            nameDict.TryGetValue(name, out result);
+            return result;
         }
 
         public override T GetData<T>(string name)
