@@ -165,30 +165,30 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var v in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var saveData = TryGetData(v.key);
-                    if (saveData != null)
+                    var existingData = TryGetData(patcher.key);
+                    if (existingData != null)
                     {
-                        saveData.Patch(v.json);
+                        existingData.Patch(patcher.json);
                         // Patching can change UName, so the entry is stored again under its new
                         // name. The old name key is left in the lookup and still points to this
                         // entry.
-                        nameDict[saveData.UName] = saveData;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
                 List<CompetitionConfig> list = new List<CompetitionConfig>(this.CompetitionConfig);
-                foreach (var s in baseDataClassPatch.newData)
+                foreach (var json in baseDataClassPatch.newData)
                 {
-                    var newSaveData = new CompetitionConfig();
+                    var newItem = new CompetitionConfig();
                     // Fields missing from the JSON keep their default values; Uid defaults to 0.
-                    JsonConvert.PopulateObject(s, newSaveData, BaseDataClass.GetJsonSerializerSettings());
-                    data[newSaveData.Uid] = newSaveData;
-                    nameDict[newSaveData.UName] = newSaveData;
-                    list.Add(newSaveData);
+                    JsonConvert.PopulateObject(json, newItem, BaseDataClass.GetJsonSerializerSettings());
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
                 this.CompetitionConfig = list.ToArray();
             }

@@ -90,29 +90,29 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var v in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var saveData = TryGetData(v.key);
-                    if (saveData != null)
+                    var existingData = TryGetData(patcher.key);
+                    if (existingData != null)
                     {
-                        saveData.Patch(v.json);
+                        existingData.Patch(patcher.json);
                         // The entry is stored again under its possibly changed UName. Any old name
                         // key stays in the lookup.
-                        nameDict[saveData.UName] = saveData;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
                 List<ConsoleCommandData> list = new List<ConsoleCommandData>(this.ConsoleCommandData);
-                foreach (var s in baseDataClassPatch.newData)
+                foreach (var json in baseDataClassPatch.newData)
                 {
-                    var newSaveData = new ConsoleCommandData();
+                    var newItem = new ConsoleCommandData();
                     // Properties missing from the JSON keep their C# defaults.
-                    JsonConvert.PopulateObject(s, newSaveData, BaseDataClass.GetJsonSerializerSettings());
-                    data[newSaveData.Uid] = newSaveData;
-                    nameDict[newSaveData.UName] = newSaveData;
-                    list.Add(newSaveData);
+                    JsonConvert.PopulateObject(json, newItem, BaseDataClass.GetJsonSerializerSettings());
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
                 this.ConsoleCommandData = list.ToArray();
             }

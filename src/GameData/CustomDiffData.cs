@@ -111,29 +111,29 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var v in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var saveData = TryGetData(v.key);
-                    if (saveData != null)
+                    var existingData = TryGetData(patcher.key);
+                    if (existingData != null)
                     {
-                        saveData.Patch(v.json);
+                        existingData.Patch(patcher.json);
                         // Stores the entry again under its new UName if the patch renamed it. The
                         // old name key is not removed.
-                        nameDict[saveData.UName] = saveData;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
                 List<CustomDiffData> list = new List<CustomDiffData>(this.CustomDiffData);
-                foreach (var s in baseDataClassPatch.newData)
+                foreach (var json in baseDataClassPatch.newData)
                 {
-                    var newSaveData = new CustomDiffData();
+                    var newItem = new CustomDiffData();
                     // Fields not in the JSON keep their defaults; the NpcBuffs list stays null.
-                    JsonConvert.PopulateObject(s, newSaveData, BaseDataClass.GetJsonSerializerSettings());
-                    data[newSaveData.Uid] = newSaveData;
-                    nameDict[newSaveData.UName] = newSaveData;
-                    list.Add(newSaveData);
+                    JsonConvert.PopulateObject(json, newItem, BaseDataClass.GetJsonSerializerSettings());
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
                 this.CustomDiffData = list.ToArray();
             }

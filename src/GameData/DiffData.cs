@@ -112,29 +112,29 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var v in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var saveData = TryGetData(v.key);
-                    if (saveData != null)
+                    var existingData = TryGetData(patcher.key);
+                    if (existingData != null)
                     {
-                        saveData.Patch(v.json);
+                        existingData.Patch(patcher.json);
                         // A rename leaves the old name key in the lookup, still pointing at this
                         // entry.
-                        nameDict[saveData.UName] = saveData;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
                 List<DiffData> list = new List<DiffData>(this.DiffData);
-                foreach (var s in baseDataClassPatch.newData)
+                foreach (var json in baseDataClassPatch.newData)
                 {
-                    var newSaveData = new DiffData();
+                    var newItem = new DiffData();
                     // Decimal and int fields missing from the JSON stay 0, including ExpMultipy.
-                    JsonConvert.PopulateObject(s, newSaveData, BaseDataClass.GetJsonSerializerSettings());
-                    data[newSaveData.Uid] = newSaveData;
-                    nameDict[newSaveData.UName] = newSaveData;
-                    list.Add(newSaveData);
+                    JsonConvert.PopulateObject(json, newItem, BaseDataClass.GetJsonSerializerSettings());
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
                 this.DiffData = list.ToArray();
             }

@@ -86,29 +86,29 @@ namespace GameData
         {
             if (baseDataClassPatch.patchData != null && baseDataClassPatch.patchData.Count > 0)
             {
-                foreach (var v in baseDataClassPatch.patchData)
+                foreach (var patcher in baseDataClassPatch.patchData)
                 {
-                    var saveData = TryGetData(v.key);
-                    if (saveData != null)
+                    var existingData = TryGetData(patcher.key);
+                    if (existingData != null)
                     {
-                        saveData.Patch(v.json);
+                        existingData.Patch(patcher.json);
                         // The entry is stored again under its current UName. An old name key
                         // stays.
-                        nameDict[saveData.UName] = saveData;
+                        nameDict[existingData.UName] = existingData;
                     }
                 }
             }
             if (baseDataClassPatch.newData != null && baseDataClassPatch.newData.Count > 0)
             {
                 List<EndingConfig> list = new List<EndingConfig>(this.EndingConfig);
-                foreach (var s in baseDataClassPatch.newData)
+                foreach (var json in baseDataClassPatch.newData)
                 {
-                    var newSaveData = new EndingConfig();
+                    var newItem = new EndingConfig();
                     // With no fields of its own, only the base Uid and UName come from the JSON.
-                    JsonConvert.PopulateObject(s, newSaveData, BaseDataClass.GetJsonSerializerSettings());
-                    data[newSaveData.Uid] = newSaveData;
-                    nameDict[newSaveData.UName] = newSaveData;
-                    list.Add(newSaveData);
+                    JsonConvert.PopulateObject(json, newItem, BaseDataClass.GetJsonSerializerSettings());
+                    data[newItem.Uid] = newItem;
+                    nameDict[newItem.UName] = newItem;
+                    list.Add(newItem);
                 }
                 this.EndingConfig = list.ToArray();
             }
