@@ -94,11 +94,11 @@ namespace SolriDor.GameFrameworks
                 }
                 // A sprite from mods is cached under the same name, so it takes priority over the
                 // bundle copy on later calls.
-                Sprite addressableSprite = EditorHelper.LoadGameAssetFromMods<Sprite>(fileName);
-                if(addressableSprite!=null)
+                Sprite modSprite = EditorHelper.LoadGameAssetFromMods<Sprite>(fileName);
+                if(modSprite!=null)
                 {
-                    m_dicSprite[fileName] = addressableSprite;
-                    return addressableSprite;
+                    m_dicSprite[fileName] = modSprite;
+                    return modSprite;
                 }
                 
                 
@@ -249,22 +249,21 @@ namespace SolriDor.GameFrameworks
         /// </summary>
         public List<Sprite> LoadAniListFromAtlas(string AtlasPath, string SpriteName)
         {
-            AsyncOperationHandle handle;
-            handle = Addressables.LoadAssetAsync<IList<Sprite>>(AtlasPath);
+            AsyncOperationHandle<IList<Sprite>> handle = Addressables.LoadAssetAsync<IList<Sprite>>(AtlasPath);
             handle.WaitForCompletion();
             Dictionary<string, Sprite> dicAtlas = new Dictionary<string, Sprite>();
-            for (int i = 0; i < ((IList<Sprite>)(handle.Result)).Count; i++)
+            for (int i = 0; i < handle.Result.Count; i++)
             {
-                if (((IList<Sprite>)(handle.Result))[i].name.Contains(SpriteName))
-                    dicAtlas.Add(((IList<Sprite>)(handle.Result))[i].name, ((IList<Sprite>)(handle.Result))[i]);
+                if (handle.Result[i].name.Contains(SpriteName))
+                    dicAtlas.Add(handle.Result[i].name, handle.Result[i]);
             }
 
             List<string> keys = new List<string>(dicAtlas.Keys);
             keys.Sort();
             List<Sprite> datas = new List<Sprite>();
-            for (int key = 0; key < keys.Count; key++)
+            for (int i = 0; i < keys.Count; i++)
             {
-                datas.Add(dicAtlas[keys[key]]);
+                datas.Add(dicAtlas[keys[i]]);
             }
 
             return datas;
@@ -296,13 +295,13 @@ namespace SolriDor.GameFrameworks
                 return;
             }
             AsyncOperationHandle<Sprite> handle = Addressables.LoadAssetAsync<Sprite>(fileName);
-            handle.Completed += (handle) =>
+            handle.Completed += (load) =>
               {
-                  if (handle.Result != null)
+                  if (load.Result != null)
                   {
                       if (!m_dicSprite.ContainsKey(fileName))
                       {
-                          m_dicSprite.Add(fileName, handle.Result);
+                          m_dicSprite.Add(fileName, load.Result);
                       }
             
                   }
@@ -312,7 +311,7 @@ namespace SolriDor.GameFrameworks
                   }
                   if (callback != null)
                   {
-                      callback(handle.Result);
+                      callback(load.Result);
                   }
               };
         } 
@@ -340,12 +339,12 @@ namespace SolriDor.GameFrameworks
                 if (target)
                     return target as T;
             }
-            var addressableAsset = EditorHelper.LoadGameAssetFromMods<T>(path);
+            var modAsset = EditorHelper.LoadGameAssetFromMods<T>(path);
 
-            if(addressableAsset)
+            if(modAsset)
             {
-                m_dicAssets[path] = addressableAsset;
-                return addressableAsset;
+                m_dicAssets[path] = modAsset;
+                return modAsset;
             }
             
             AsyncOperationHandle<UnityEngine.Object> bundleHandle;
@@ -444,7 +443,7 @@ namespace SolriDor.GameFrameworks
         /// </summary>
         public void ReleaseAllAssets()
         {
-            bool temp = NoResRelease;
+            bool savedNoResRelease = NoResRelease;
             NoResRelease = false;
             // Keys are copied because ReleaseAsset removes entries while iterating.
             List<string> keys = new List<string>(m_dicAssets.Keys);
@@ -456,7 +455,7 @@ namespace SolriDor.GameFrameworks
                 }
             }
 
-            NoResRelease = temp;
+            NoResRelease = savedNoResRelease;
         }
 
         /// <summary>
