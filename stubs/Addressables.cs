@@ -114,18 +114,6 @@ namespace UnityEngine.AddressableAssets
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public struct AsyncOperationHandle
-    {
-        public object Result { get; }
-
-        public AsyncOperationHandle(object result)
-        {
-            Result = result;
-        }
-
-        public object WaitForCompletion() => Result;
-    }
-
     public struct AsyncOperationHandle<T>
     {
         public T Result { get; }
@@ -144,11 +132,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         {
             add => value?.Invoke(this);
             remove { }
-        }
-
-        public static implicit operator AsyncOperationHandle(AsyncOperationHandle<T> handle)
-        {
-            return new AsyncOperationHandle(handle.Result);
         }
     }
 }
