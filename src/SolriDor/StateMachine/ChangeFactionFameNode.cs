@@ -32,10 +32,10 @@ namespace SolriDor.StateMachine
         {
             // Refreshes the faction name shown in the inspector; with no hook registered, the
             // default text stays.
-            OnFactionIDChangedAction?.Invoke(FactionID, out ItemName);
+            OnFactionIDChangedAction?.Invoke(FactionID, out FactionName);
         }
         [NonSerialized, ShowInInspector, LabelText(""), OnValueChanged(nameof(OnFactionNameChanged))]
-        private string ItemName = "查不到势力";
+        private string FactionName = "查不到势力";
 
         [LabelText("势力ID"), OnValueChanged(nameof(OnFactionIDChanged))]
         public int FactionID = 0;

@@ -27,11 +27,11 @@ namespace SolriDor.StateMachine
         }
         void OnFactionIDChanged()
         {
-            // With no hook registered, ItemName keeps its default not-found text.
-            OnFactionIDChangedAction?.Invoke(FactionID, out ItemName);
+            // With no hook registered, FactionName keeps its default not-found text.
+            OnFactionIDChangedAction?.Invoke(FactionID, out FactionName);
         }
         [NonSerialized, ShowInInspector, LabelText(""), OnValueChanged(nameof(OnFactionNameChanged))]
-        private string ItemName = "查不到势力";
+        private string FactionName = "查不到势力";
 
         [LabelText("势力ID"), OnValueChanged(nameof(OnFactionIDChanged))]
         public int FactionID = 0;

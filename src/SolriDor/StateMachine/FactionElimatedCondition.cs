@@ -21,7 +21,7 @@ namespace SolriDor.StateMachine
         /// Display-only name filled from FactionID; editing it just re-resolves from the ID.
         /// </summary>
         [System.NonSerialized, ShowInInspector, LabelText(""),OnValueChanged(nameof(OnFactionNameChanged))]
-        string ItemName = "查不到势力";
+        string FactionName = "查不到势力";
         [ LabelText("势力ID"), OnValueChanged(nameof(OnFactionIDChanged))]
         public int FactionID = 0;
         [LabelText("取反")]
@@ -65,9 +65,9 @@ namespace SolriDor.StateMachine
        
         private void OnFactionIDChanged()
         {          
-            // The shared lookup hook lives on ResultBaseNode; if it is unset ItemName keeps its
+            // The shared lookup hook lives on ResultBaseNode; if it is unset FactionName keeps its
             // previous text.
-            ResultBaseNode.OnFactionIDChangedAction?.Invoke(FactionID, out ItemName);
+            ResultBaseNode.OnFactionIDChangedAction?.Invoke(FactionID, out FactionName);
         }
      
     }

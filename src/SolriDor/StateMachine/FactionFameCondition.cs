@@ -21,7 +21,7 @@ namespace SolriDor.StateMachine
         /// Not saved; shown name only, rebuilt from FactionID on Init and on edits.
         /// </summary>
         [System.NonSerialized, ShowInInspector, LabelText(""),OnValueChanged(nameof(OnFactionNameChanged))]
-        string ItemName = "查不到势力";
+        string FactionName = "查不到势力";
         [ LabelText("势力ID"), OnValueChanged(nameof(OnFactionIDChanged))]
         public int FactionID = 0;
   
@@ -69,7 +69,7 @@ namespace SolriDor.StateMachine
         private void OnFactionIDChanged()
         {          
             // Uses ResultBaseNode's shared faction lookup; with no hook the old name stays.
-            ResultBaseNode.OnFactionIDChangedAction?.Invoke(FactionID, out ItemName);
+            ResultBaseNode.OnFactionIDChangedAction?.Invoke(FactionID, out FactionName);
         }
      
     }

@@ -9,7 +9,7 @@ namespace SolriDor.StateMachine
         public static ONRESULT OnResultAction;
         public delegate void ONRESULT(FactionUniqueNpcDeadNode self);
         [NonSerialized, ShowInInspector, LabelText(""), OnValueChanged("OnFactionNameChanged")]
-        private string ItemName = "查不到势力";
+        private string FactionName = "查不到势力";
 
         [LabelText("势力ID"), OnValueChanged("OnFactionIDChanged")]
         public int FactionID = 0;
@@ -29,7 +29,7 @@ namespace SolriDor.StateMachine
         private void OnFactionNameChanged() { OnFactionIDChanged(); }
         private void OnFactionIDChanged()
         {
-            ResultBaseNode.OnFactionIDChangedAction?.Invoke(FactionID, out ItemName);
+            ResultBaseNode.OnFactionIDChangedAction?.Invoke(FactionID, out FactionName);
         }
 #endif
     }
