@@ -92,16 +92,16 @@ namespace SolriDor.StateMachine
             foreach (var field in fields)
             {
                 // Non-string fields give null and still add a null entry.
-                string? v=field.GetValue(null) as string;
+                string v=field.GetValue(null) as string;
                 propValue.Add(v);
             }
             // The labels for 生命 and 内力 read as their maximums, but the stored value stays the raw
             // name, so CheckHpEpType matches on 生命 or 内力.
             var list= propValue.ToArray().Select(x=>new ValueDropdownItem(x=="生命"?"生命上限" 
                 : x=="内力"? "内力上限" : x,x));
-            foreach (var VARIABLE in list)
+            foreach (var item in list)
             {
-                yield return VARIABLE;
+                yield return item;
             }
             // These four entries are not fields of CharacterPropStr, so they are appended by hand.
             yield return new ValueDropdownItem("等级","等级");

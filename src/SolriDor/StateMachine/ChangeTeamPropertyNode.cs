@@ -44,13 +44,13 @@ namespace SolriDor.StateMachine
             List<string> propValue = new List<string>();
             foreach (var field in fields)
             {
-                string? v=field.GetValue(null) as string;
+                string v=field.GetValue(null) as string;
                 propValue.Add(v);
             }
             var list= propValue.ToArray().Select(x=> new ValueDropdownItem(x,x));
-            foreach (var VARIABLE in list)
+            foreach (var item in list)
             {
-                yield return VARIABLE;
+                yield return item;
             }
         }
         public override void OnResult()

@@ -25,7 +25,7 @@ namespace SolriDor.StateMachine
             return true;
         }
 
-        public new SelectionMode GetMode()
+        public SelectionMode GetMode()
         {
             return mode;
         }
