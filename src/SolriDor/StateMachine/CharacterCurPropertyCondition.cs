@@ -172,30 +172,30 @@ namespace SolriDor.StateMachine
         {
             // The threshold is a float so a fractional ratio survives; for example Per 0.5 and
             // finalValue 300 give 150, and checkValue 151 passes "more".
-            float Numer = 0;
+            float threshold = 0;
             if (usePercent)
             {
-                Numer = Per * finalValue;
+                threshold = Per * finalValue;
             }
             else
             {
-                Numer = Num;
+                threshold = Num;
             }
 
             switch (compareType)
             {
                 case CompareType.less:
-                    return checkValue < Numer;
+                    return checkValue < threshold;
                 case CompareType.less_or_equal:
-                    return checkValue <= Numer;
+                    return checkValue <= threshold;
                 case CompareType.more:
-                    return checkValue > Numer;
+                    return checkValue > threshold;
                 case CompareType.more_or_equal:
-                    return checkValue >= Numer;
+                    return checkValue >= threshold;
                 case CompareType.equal:
                     // Exact float equality, so with a ratio that yields a fraction such as 0.3 ×
                     // 125 = 37.5 no integer checkValue can be equal.
-                    return checkValue == Numer;
+                    return checkValue == threshold;
                 default:
                     return false;
             }

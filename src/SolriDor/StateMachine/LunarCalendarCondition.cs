@@ -90,29 +90,29 @@ namespace SolriDor.StateMachine
                 return 10;
             if (s == GetLunarDay(20))
                 return 20;
-            // num1 is the tens prefix index; for example "廿三" gives 2*10+3 = 23.
-            int num1 = 0;
+            // tens is the index of the tens prefix; for example "廿三" gives 2*10+3 = 23.
+            int tens = 0;
             foreach (var m in lunarDayAhead)
             {
                 if (s.StartsWith(m))
                 {
-                    int num2 = 1;
+                    int ones = 1;
                     foreach (var m2 in lunarDayBehind)
                     {
                         if (s.EndsWith(m2))
                         {
-                            return num1 * 10 + num2;
+                            return tens * 10 + ones;
                         }
 
-                        num2++;
+                        ones++;
                         // The tenth digit "十" maps to 0, so "三十" would give 30.
-                        if (num2 % 10 == 0)
-                            num2 = 0;
+                        if (ones % 10 == 0)
+                            ones = 0;
                     }
                 }
                 else
                 {
-                    num1++;
+                    tens++;
                 }
             }
 
@@ -124,10 +124,10 @@ namespace SolriDor.StateMachine
 
         private bool IsTargetDay()
         {
-            int leaning = cncld.GetYear(DateTime.Now);
+            int lunarYear = cncld.GetYear(DateTime.Now);
             // In a leap year, GetMonth counts the leap month as its own month, so later months are
             // shifted back by one.
-            int leapMonthInYear = cncld.GetLeapMonth(leaning);
+            int leapMonthInYear = cncld.GetLeapMonth(lunarYear);
             int monthOfYear = cncld.GetMonth(DateTime.Now);
             if (leapMonthInYear > 0)
             {

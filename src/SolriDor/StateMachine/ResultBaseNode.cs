@@ -43,13 +43,13 @@ namespace SolriDor.StateMachine
         }
         public override void OnCreateConnection(NodePort from, NodePort to)
         {
-            var isViod = false;
+            var isInvalid = false;
             // XNode reports the link after making it, so the loop check runs only while the two
             // ports are still joined.
             if (from.IsConnectedTo(to) &&
                 CheckErrorCloseLoop(from, to))
             {
-                isViod = true;
+                isInvalid = true;
                 UnityEngine.Debug.LogWarningFormat("<color=#147828>事件结果</color>禁止闭环! 从 [{0}] 连接到 [{1}] 已取消", from.node.name, to.node.name);
             }
 
@@ -67,14 +67,14 @@ namespace SolriDor.StateMachine
                     }
                     if (count > 1)
                     {
-                        isViod = true;
+                        isInvalid = true;
                         UnityEngine.Debug.LogWarningFormat("<color=#147828>事件结果</color>的后面禁止并列多项结果 {0}", graph.name);
                         break;
                     }
                 }
             }
 
-            if (isViod)
+            if (isInvalid)
             {
                 // Undoing the link here rolls back a connection that already exists. The base call
                 // below still runs either way.
