@@ -84,12 +84,7 @@ namespace SolriDor.StateMachine
                     // than foreach.
                     etorFaction.Dispose();
 
-                    var list = factionDropDownList.ToArray().Select(x =>
-                    {
-                        var title = x;
-                        var obj = new ValueDropdownItem(title, x);
-                        return obj;
-                    });
+                    var list = factionDropDownList.ToArray().Select(x => new ValueDropdownItem(x, x));
                     foreach (var item in list)
                     {
                         yield return item;

@@ -10,9 +10,7 @@ namespace SolriDor.StateMachine
     {
         public override Node AddNode(System.Type type)
         {
-            Node n = base.AddNode(type);
-
-            return n;
+            return base.AddNode(type);
         }
 
         /// <summary>

@@ -101,7 +101,7 @@ namespace SolriDor.StateMachine
         public Node GetNodeBySaveID(int saveID)
         {
             if (saveID == 0) return null;
-            var node = nodes.Find(delegate (Node node) {
+            return nodes.Find(delegate (Node node) {
                 if (node is ContinueNode)
                 {
                     ContinueNode ch = node as ContinueNode;
@@ -110,7 +110,6 @@ namespace SolriDor.StateMachine
                 }
                 return false;
             });
-            return node;
         }
         /// <summary>
         /// 通过存档ID列表匹配对应的保持节点
