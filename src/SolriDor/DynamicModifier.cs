@@ -91,13 +91,13 @@ namespace SolriDor
             return GetDynamicModifierByType(typeof(ModifierAction));
         }
         /// <summary>
-        /// Builds the editor dropdown by creating one instance of every subclass of T, labelled
+        /// Builds the editor dropdown by creating one instance of every subclass of baseType, labelled
         /// with its short type name and GetName text when present.
         /// </summary>
-        private IEnumerable GetDynamicModifierByType(Type T)
+        private IEnumerable GetDynamicModifierByType(Type baseType)
         {
             ValueDropdownList<ModifierElement> ret = new ValueDropdownList<ModifierElement>();
-            Type[] allTypes = GetAllSubTypesInScripts(T);
+            Type[] allTypes = GetAllSubTypesInScripts(baseType);
             for (int i = 0; i < allTypes.Length; i++)
             {
                 try
@@ -253,8 +253,8 @@ namespace SolriDor
             {
                 List<Type> types = new List<Type>();
         
-                Assembly[] assemblys = AppDomain.CurrentDomain.GetAssemblies();
-                foreach (var assembly in assemblys) {
+                Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+                foreach (var assembly in assemblies) {
                     // Throws ReflectionTypeLoadException if any assembly has a type that cannot be
                     // loaded, and this aborts the whole scan.
                     Type[] allTypes = assembly.GetTypes();
@@ -301,7 +301,7 @@ namespace SolriDor
         {
             get
             {
-                return tempParaCode+Time.frameCount.GetHashCode();
+                return tempParaCode+Time.frameCount;
             }
         }
         
