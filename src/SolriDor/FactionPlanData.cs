@@ -140,8 +140,7 @@ namespace SolriDor
         public FactionAllocate GetFactionAllocate(string factionName)
         {
             // Returns null when no entry matches; with duplicate names the first one found wins.
-            var item = listFactionAllocate.Find(factionAllocate=> factionAllocate.factionName == factionName);
-            return item;
+            return listFactionAllocate.Find(factionAllocate=> factionAllocate.factionName == factionName);
         }
     }
 }

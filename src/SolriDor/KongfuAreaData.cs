@@ -77,7 +77,7 @@ namespace SolriDor
         public int anchorX = 10;
         public int anchorY = 10;
         /// <summary>
-        /// The extreme value marks that no preview position is set; SwapXY swaps it without harm
+        /// The extreme value marks that no preview position is set; SwitchXY swaps it without harm
         /// because both parts are equal.
         /// </summary>
         public Vector2Int preEffectPos = Vector2Int.one * int.MinValue;
@@ -94,14 +94,14 @@ namespace SolriDor
         /// </summary>
         public void SwitchXY()
         {
-            bool[,] temp1 = new bool[data.GetLength(1), data.GetLength(0)];
-            int[,] temp2 = new int[delay.GetLength(1), delay.GetLength(0)];
+            bool[,] transposedData = new bool[data.GetLength(1), data.GetLength(0)];
+            int[,] transposedDelay = new int[delay.GetLength(1), delay.GetLength(0)];
 
             for (int y = 0; y < data.GetLength(0); y++)
             {
                 for(int x = 0; x < data.GetLength(1); x++)
                 {
-                    temp1[x, y] = data[y, x];
+                    transposedData[x, y] = data[y, x];
                 }
             }
             
@@ -109,12 +109,12 @@ namespace SolriDor
             {
                 for (int x = 0; x < delay.GetLength(1); x++)
                 {
-                    temp2[x, y] = delay[y, x];
+                    transposedDelay[x, y] = delay[y, x];
                 }
             }
 
-            data = temp1;
-            delay = temp2;
+            data = transposedData;
+            delay = transposedDelay;
             preEffectPos = new Vector2Int(preEffectPos.y, preEffectPos.x);
         }
     }
