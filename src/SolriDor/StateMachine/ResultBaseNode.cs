@@ -9,7 +9,7 @@ namespace SolriDor.StateMachine
         public delegate void RECORDPRIZE(ResultBaseNode self);
 
         public static ONFACTIONIDCHANGED OnFactionIDChangedAction;
-        public delegate void ONFACTIONIDCHANGED(int FactionID, out string ItemName);
+        public delegate void ONFACTIONIDCHANGED(int FactionID, out string FactionName);
 
         [Input(typeConstraint = TypeConstraint.Inherited), GamePlugins.InspectorEnhance.LabelText("")]
         public DialogNodePort InPort;
